@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BackgroundBlock : MonoBehaviour {
+    public int gridX;
+    public int gridY;
+}

@@ -1,0 +1,6 @@
+using TouchScript.Gestures;
+using UnityEngine;
+
+public class SocialManager
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum ShareStatus
+{
+	showingOptions,
+	shareInProgress,
+	shareFailed,
+	shareComplete
+}

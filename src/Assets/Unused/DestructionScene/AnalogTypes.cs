@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum AnalogTypes
+{
+	Left,
+	Right,
+	DPad,
+	LTRT,
+    none
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum AxisTypes
+{
+	Horizontal,
+	Vertical,
+	DPadH,
+	DPadV,
+    none
+}

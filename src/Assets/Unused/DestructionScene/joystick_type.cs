@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum JoystickType { ps3, ps2, xbox, ouya, usb, none };

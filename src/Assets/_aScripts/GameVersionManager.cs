@@ -1,0 +1,6 @@
+public class GameVersionManager
+{
+	public static bool fullVersionEnabled = true;
+	
+	public static void Init() {}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WaveManagerTundra : WaveManager
+{
+	public WaveManagerTundra():base()
+	{
+	}
+
+}

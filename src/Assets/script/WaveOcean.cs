@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class WaveOcean : Wave
+{
+	public WaveOcean():base()
+	{
+	}
+
+	
+}

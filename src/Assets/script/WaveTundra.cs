@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class WaveTundra : Wave
+{
+
+	public WaveTundra():base()
+	{
+	}
+
+}

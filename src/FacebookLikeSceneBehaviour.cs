@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FacebookLikeSceneBehaviour : MonoBehaviour
+{
+	public FacebookLikeSceneBehaviour ()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WaveCity : Wave 
+{
+	public WaveCity()
+	{
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WaveDesert : Wave 
+{
+	public WaveDesert()
+	{
+	}
+}

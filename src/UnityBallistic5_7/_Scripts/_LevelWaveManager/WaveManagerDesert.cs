@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WaveManagerDesert : WaveManager
+{
+	public WaveManagerDesert()
+	{
+	}
+}
