@@ -91,6 +91,7 @@ public static class Program
 				}
 				tick();
 				tick();
+				tick(); // draws what the click changed
 				return true;
 			case "key":
 				if (!Enum.TryParse(arg, out KeyCode key))

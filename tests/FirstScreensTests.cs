@@ -31,9 +31,7 @@ public class FirstScreensTests : GameTest
 		ClickAt(100, 100);
 		Assert.Equal(new[] { "ButtonClickPlayer" }, AudioSource.played);
 		RunFor(0.7);
-		// the world map is not in the build: Unity logs it and the title stays, faded out
-		Assert.Equal("title scene", Engine.sceneName);
-		Assert.Equal(1f, Private<SceneFadeManager>(Engine.Find<TitleScreenBehaviour>(), "fadeManager").veilAlpha);
+		Assert.Equal("World Map Scene", Engine.sceneName);
 	}
 
 	[Fact]

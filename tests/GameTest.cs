@@ -95,6 +95,7 @@ public abstract class GameTest : IDisposable
 		Engine.Click(x, y);
 		Engine.Frame();
 		Engine.Frame();
+		Engine.Frame(); // draws what the click changed
 	}
 
 	protected static void Key(KeyCode key)
