@@ -37,6 +37,12 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		Restart();
+	}
+
+	// as if the game were quit and started again: only the PlayerPrefs file stays
+	protected void Restart()
+	{
 		Engine.Reset();
 		foreach ((FieldInfo field, object value) in initialStatics)
 		{
@@ -80,13 +86,45 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// runs frames in real time until the condition holds (at most a few seconds)
+	protected static void WaitFor(Func<bool> condition, double seconds = 4)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (!condition())
+		{
+			Assert.True(DateTime.Now < end, "timed out; drawn:\n" + Texts());
+			Thread.Sleep(5);
+			Engine.Frame();
+		}
+	}
+
+	// runs frames until the buttons on screen have stopped moving (the RPG scene slides them in and out)
+	protected static void Settle()
+	{
+		string last = null;
+		WaitFor(() => {
+			string buttons = string.Join("|", GUI.drawn.Where(r => r.kind == "Button").Select(r => r.text + r.rect.x + "," + r.rect.y));
+			bool resting = buttons != "" && buttons == last;
+			last = buttons;
+			return resting;
+		});
+	}
+
+	// clicks a button once the buttons have come to rest
+	protected static void Press(string caption)
+	{
+		Settle();
+		Click(caption);
+	}
+
 	protected static bool Drawn(string text) { return GUI.drawn.Any(r => r.text.Contains(text)); }
 
 	protected static string Texts() { return string.Join("\n", GUI.drawn.Select(r => r.text)); }
 
 	protected static void Click(string text)
 	{
-		GUIRecord found = GUI.drawn.First(r => r.text.Contains(text));
+		GUIRecord found = GUI.drawn.FirstOrDefault(r => r.text == text) ?? GUI.drawn.FirstOrDefault(r => r.text.Contains(text));
+		Assert.True(found != null, "nothing drawn shows " + text + "; drawn:\n" + Texts());
 		ClickAt(found.rect.x + found.rect.width / 2, found.rect.y + found.rect.height / 2);
 	}
 

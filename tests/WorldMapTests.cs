@@ -74,6 +74,7 @@ public class WorldMapTests : GameTest
 	[Fact]
 	public void ForestClickFadesTowardsTheHub()
 	{
+		Load("warning scene"); // the game's data is loaded
 		ScoreKeeper.levelTheme = 0;
 		Load("World Map Scene");
 		Click("Forest");

@@ -19,6 +19,7 @@ public class WarningScreenBehaviour : MonoBehaviour
 		// Load data, initialize inventory, initialize quest log.
 		ScoreKeeper.Load();
 		MissionDataManager.Init();
+		AdManager.Init();
 		Inventory.Init ();
 		Inventory.Load ();
 		QuestLog.Init ();

@@ -26,6 +26,101 @@ public class ScreenFitter
 	public Rect imageBookNextPageButtonRect;
 	public Rect imageBookDonePageButtonRect;
 
+	// RPG hub: the background, six buttons in two columns of three that slide in from the sides,
+	// the character sliding in from the right and the speech bubble dropping in from the top
+	public Rect RPGBGRect;
+	public float rpgButtonWidth;
+	public float rpgButtonHeight;
+	public float[] rpgButtonShowingXs = new float[6];
+	public float[] rpgButtonShowingYs = new float[6];
+	public float[] rpgButtonHiddenXs = new float[6];
+	public float[] rpgButtonHiddenYs = new float[6];
+	public float rpgButtonPixelsPerTick;
+	public float rpgNPCWidth;
+	public float rpgNPCHeight;
+	public float rpgNPCShowingX;
+	public float rpgNPCHiddenX;
+	public float rpgNPCY;
+	public float rpgNPCPixelsPerTick;
+	public float rpgSpeechBubbleShowingX;
+	public float rpgSpeechBubbleShowingY;
+	public float rpgSpeechBubbleHiddenY;
+	public float rpgSpeechBubbleWidth;
+	public float rpgSpeechBubbleHeight;
+	public float rpgSpeechBubblePixelsPerTick;
+	public float rpgSpeechTextX;
+	public float rpgSpeechTextY;
+	public float rpgSpeechTextWidth;
+	public float rpgSpeechTextHeight;
+	public float rpgTipTextX;
+	public float rpgTipTextY;
+	public float rpgTipTextWidth;
+	public float rpgTipTextHeight;
+	public float rpgScreenFaderTime = 0.5f;
+	public float areaCaptionTitleX;
+	public float areaCaptionTitleY;
+	public float areaCaptionTitleWidth;
+	public float areaCaptionTitleHeight;
+	public float missionDilemmaTitleX;
+	public float missionDilemmaTitleY;
+	public float missionDilemmaTitleWidth;
+	public float missionDilemmaTitleHeight;
+
+	// quest started or completed
+	public float questStatusBoxX;
+	public float questStatusBoxY;
+	public float questStatusBoxWidth;
+	public float questStatusBoxHeight;
+	public float questStatusTitleX;
+	public float questStatusTitleY;
+	public float questStatusTitleWidth;
+	public float questStatusTitleHeight;
+	public float questStatusBodyX;
+	public float questStatusBodyY;
+	public float questStatusBodyWidth;
+	public float questStatusBodyHeight;
+	public float questStatusButtonX;
+	public float questStatusButtonY;
+	public float questStatusButtonWidth;
+	public float questStatusButtonHeight;
+	public Rect questStatusSubTitleRect;
+	public Rect questStatusLootTipRect;
+	public Rect questStatusLootTipImageRect;
+	public Rect questStatusLootTipCaptionRect;
+	public Rect questCompleteOKRect;
+	public Rect questCompleteShareRect;
+	public Rect questCompleteShareCaptionRect;
+	public Rect questCompleteShareFBIconRect;
+	public Rect questCompleteShareTwitterIconRect;
+
+	// quest log, inventory and shop: two tabs on top, three rows between the page buttons, Done, credits and the ad below
+	public Rect questTitleButtonRect;
+	public Rect inventoryTitleButtonRect;
+	public Rect[] inventoryItemButtonRects = new Rect[4];
+	public Rect inventoryPreviousPageButtonRect;
+	public Rect inventoryNextPageButtonRect;
+	public Rect inventoryDoneButtonRect;
+	public Rect inventoryCoinsReadoutRect;
+	public Rect inventorySaleDilemmaRect;
+	public Rect inventorySaleDilemmaTitleRect;
+	public Rect inventorySaleDilemmaQuantityRect;
+	public Rect inventorySaleDilemmaPreviousRect;
+	public Rect inventorySaleDilemmaNextRect;
+	public Rect inventorySaleDilemmaYesRect;
+	public Rect inventorySaleDilemmaNoRect;
+	public Rect inventorySaleDilemmaOKRect;
+	public Rect internalAdBox;
+	public Rect internalAdBoxImage;
+	public Rect internalAdBoxCaption;
+
+	// a column of tabs: the mission's end, and the share options
+	public Rect missionEndTitleRect;
+	public Rect missionEndScoreRect;
+	public Rect missionEndCoinsRect;
+	public Rect missionEndShareBackRect;
+	public Rect likeOrFollowStatusRect;
+	public Rect cancelLikeButtonRect;
+
 	public ScreenFitter()
 	{
 		updateCalculations();
@@ -67,6 +162,144 @@ public class ScreenFitter
 		imageBookPreviousPageButtonRect = new Rect(borderWidth, buttonY, buttonWidth, buttonHeight);
 		imageBookDonePageButtonRect = new Rect(borderWidth * 2f + buttonWidth, buttonY, buttonWidth, buttonHeight);
 		imageBookNextPageButtonRect = new Rect(borderWidth * 3f + buttonWidth * 2f, buttonY, buttonWidth, buttonHeight);
+
+		calculateRPGLayout(w, h, borderWidth);
+		calculateInventoryLayout(w, h, borderWidth);
+	}
+
+	private void calculateRPGLayout(float w, float h, float b)
+	{
+		RPGBGRect = new Rect(0, 0, w, h);
+
+		rpgButtonWidth = w * 0.3f;
+		rpgButtonHeight = h * 0.12f;
+		float buttonsTop = h - b - rpgButtonHeight * 3f - b * 2f;
+		for (int i = 0; i < 6; i++)
+		{
+			bool left = i < 3;
+			rpgButtonShowingXs[i] = left ? b : w - b - rpgButtonWidth;
+			rpgButtonHiddenXs[i] = left ? -rpgButtonWidth - 1f : w + 1f;
+			rpgButtonShowingYs[i] = buttonsTop + (i % 3) * (rpgButtonHeight + b);
+			rpgButtonHiddenYs[i] = rpgButtonShowingYs[i];
+		}
+		// a button crosses in a third of a second (10,000,000 ticks a second)
+		rpgButtonPixelsPerTick = (rpgButtonWidth + b + 1f) / 3333333f;
+
+		rpgNPCHeight = h * 0.85f;
+		rpgNPCWidth = rpgNPCHeight * 0.7f;
+		rpgNPCShowingX = w - b - rpgNPCWidth;
+		rpgNPCHiddenX = w + 1f;
+		rpgNPCY = h - rpgNPCHeight;
+		rpgNPCPixelsPerTick = (rpgNPCHiddenX - rpgNPCShowingX) / 3333333f;
+
+		rpgSpeechBubbleShowingX = b;
+		rpgSpeechBubbleShowingY = b;
+		rpgSpeechBubbleWidth = rpgNPCShowingX - b * 2f;
+		rpgSpeechBubbleHeight = buttonsTop - b * 2f;
+		rpgSpeechBubbleHiddenY = -rpgSpeechBubbleHeight - 1f;
+		rpgSpeechBubblePixelsPerTick = (rpgSpeechBubbleShowingY - rpgSpeechBubbleHiddenY) / 3333333f;
+		// the label is drawn 20 pixels wider and taller than this
+		rpgSpeechTextX = rpgSpeechBubbleShowingX + b;
+		rpgSpeechTextY = rpgSpeechBubbleShowingY + b;
+		rpgSpeechTextWidth = rpgSpeechBubbleWidth - b * 2f - 20f;
+		rpgSpeechTextHeight = rpgSpeechBubbleHeight - b * 2f - 20f;
+		rpgTipTextX = rpgSpeechBubbleShowingX;
+		rpgTipTextY = rpgSpeechBubbleShowingY;
+		rpgTipTextWidth = rpgSpeechBubbleWidth;
+		rpgTipTextHeight = rpgSpeechBubbleHeight;
+
+		areaCaptionTitleX = w * 0.2f;
+		areaCaptionTitleY = b;
+		areaCaptionTitleWidth = w * 0.6f;
+		areaCaptionTitleHeight = h * 0.15f;
+		missionDilemmaTitleX = b;
+		missionDilemmaTitleY = b;
+		missionDilemmaTitleWidth = w - b * 2f;
+		missionDilemmaTitleHeight = buttonsTop - b * 2f;
+
+		// title, quest name, body, then the loot tip beside OK (started) or Share! beside OK (completed)
+		questStatusBoxX = b;
+		questStatusBoxY = b;
+		questStatusBoxWidth = w - b * 2f;
+		questStatusBoxHeight = h - b * 2f;
+		float innerX = questStatusBoxX + b;
+		float innerWidth = questStatusBoxWidth - b * 2f;
+		questStatusTitleX = innerX;
+		questStatusTitleY = questStatusBoxY + b;
+		questStatusTitleWidth = innerWidth;
+		questStatusTitleHeight = h * 0.12f;
+		questStatusSubTitleRect = new Rect(innerX, questStatusTitleY + questStatusTitleHeight, innerWidth, h * 0.08f);
+		questStatusBodyX = innerX;
+		questStatusBodyY = questStatusSubTitleRect.yMax;
+		questStatusBodyWidth = innerWidth;
+		float bottomRowHeight = h * 0.18f;
+		float bottomRowY = questStatusBoxY + questStatusBoxHeight - b - bottomRowHeight;
+		questStatusBodyHeight = bottomRowY - b - questStatusBodyY;
+		questStatusLootTipRect = new Rect(innerX, bottomRowY, innerWidth * 0.65f, bottomRowHeight);
+		questStatusLootTipImageRect = new Rect(innerX + b, bottomRowY + b, bottomRowHeight - b * 2f, bottomRowHeight - b * 2f);
+		questStatusLootTipCaptionRect = new Rect(questStatusLootTipImageRect.xMax + b, bottomRowY, questStatusLootTipRect.xMax - questStatusLootTipImageRect.xMax - b * 2f, bottomRowHeight);
+		questStatusButtonX = questStatusLootTipRect.xMax + b;
+		questStatusButtonY = bottomRowY;
+		questStatusButtonWidth = innerX + innerWidth - questStatusButtonX;
+		questStatusButtonHeight = bottomRowHeight;
+		questCompleteShareRect = new Rect(innerX, bottomRowY, (innerWidth - b) / 2f, bottomRowHeight);
+		questCompleteOKRect = new Rect(questCompleteShareRect.xMax + b, bottomRowY, (innerWidth - b) / 2f, bottomRowHeight);
+		float iconSize = bottomRowHeight - b * 2f;
+		questCompleteShareFBIconRect = new Rect(questCompleteShareRect.x + b, bottomRowY + b, iconSize, iconSize);
+		questCompleteShareTwitterIconRect = new Rect(questCompleteShareRect.xMax - b - iconSize, bottomRowY + b, iconSize, iconSize);
+		questCompleteShareCaptionRect = new Rect(questCompleteShareFBIconRect.xMax, bottomRowY, questCompleteShareTwitterIconRect.x - questCompleteShareFBIconRect.xMax, bottomRowHeight);
+
+		float tabHeight = h * 0.15f;
+		missionEndTitleRect = new Rect(w * 0.2f, b, w * 0.6f, tabHeight);
+		missionEndScoreRect = new Rect(w * 0.2f, b * 2f + tabHeight, w * 0.6f, tabHeight);
+		missionEndCoinsRect = new Rect(w * 0.2f, b * 3f + tabHeight * 2f, w * 0.6f, tabHeight);
+		missionEndShareBackRect = new Rect(w * 0.2f, b * 4f + tabHeight * 3f, w * 0.6f, tabHeight);
+		likeOrFollowStatusRect = new Rect(w * 0.1f, h * 0.2f, w * 0.8f, h * 0.35f);
+		cancelLikeButtonRect = new Rect(w * 0.3f, h * 0.6f, w * 0.4f, tabHeight);
+	}
+
+	private void calculateInventoryLayout(float w, float h, float b)
+	{
+		float tabWidth = (w - b * 3f) / 2f;
+		float tabHeight = h * 0.12f;
+		questTitleButtonRect = new Rect(b, b, tabWidth, tabHeight);
+		inventoryTitleButtonRect = new Rect(b * 2f + tabWidth, b, tabWidth, tabHeight);
+
+		float sideWidth = w * 0.1f;
+		float rowHeight = h * 0.14f;
+		float rowsY = b * 2f + tabHeight;
+		float rowsX = b * 2f + sideWidth;
+		float rowWidth = w - b * 4f - sideWidth * 2f;
+		for (int i = 0; i < 3; i++)
+		{
+			inventoryItemButtonRects[i] = new Rect(rowsX, rowsY + i * (rowHeight + b), rowWidth, rowHeight);
+		}
+		// the page readout under the rows
+		inventoryItemButtonRects[3] = new Rect(rowsX, rowsY + 3 * (rowHeight + b), rowWidth, rowHeight * 0.6f);
+		inventoryPreviousPageButtonRect = new Rect(b, rowsY, sideWidth, rowHeight * 3f + b * 2f);
+		inventoryNextPageButtonRect = new Rect(w - b - sideWidth, rowsY, sideWidth, rowHeight * 3f + b * 2f);
+
+		float bottomY = h - b - tabHeight;
+		float bottomWidth = w - b * 4f;
+		inventoryDoneButtonRect = new Rect(b, bottomY, bottomWidth * 0.25f, tabHeight);
+		inventoryCoinsReadoutRect = new Rect(inventoryDoneButtonRect.xMax + b, bottomY, bottomWidth * 0.25f, tabHeight);
+		internalAdBox = new Rect(inventoryCoinsReadoutRect.xMax + b, bottomY, bottomWidth * 0.5f, tabHeight);
+		internalAdBoxImage = new Rect(internalAdBox.x + b, bottomY + b / 2f, tabHeight - b, tabHeight - b);
+		internalAdBoxCaption = new Rect(internalAdBoxImage.xMax, bottomY, internalAdBox.xMax - internalAdBoxImage.xMax, tabHeight);
+
+		// selling: the question, the quantity between its arrows, then Sell and Don't Sell (or OK)
+		Rect box = new Rect(b, rowsY, w - b * 2f, inventoryItemButtonRects[3].yMax - rowsY);
+		inventorySaleDilemmaRect = box;
+		inventorySaleDilemmaTitleRect = new Rect(box.x, box.y + b, box.width, rowHeight);
+		float quantityY = inventorySaleDilemmaTitleRect.yMax + b;
+		inventorySaleDilemmaPreviousRect = new Rect(box.x + b, quantityY, sideWidth, rowHeight);
+		inventorySaleDilemmaNextRect = new Rect(box.xMax - b - sideWidth, quantityY, sideWidth, rowHeight);
+		inventorySaleDilemmaQuantityRect = new Rect(inventorySaleDilemmaPreviousRect.xMax + b, quantityY, inventorySaleDilemmaNextRect.x - inventorySaleDilemmaPreviousRect.xMax - b * 2f, rowHeight);
+		float answerY = box.yMax - b - rowHeight;
+		float answerWidth = (box.width - b * 3f) / 2f;
+		inventorySaleDilemmaYesRect = new Rect(box.x + b, answerY, answerWidth, rowHeight);
+		inventorySaleDilemmaNoRect = new Rect(inventorySaleDilemmaYesRect.xMax + b, answerY, answerWidth, rowHeight);
+		inventorySaleDilemmaOKRect = new Rect(box.x + box.width / 4f, answerY, box.width / 2f, rowHeight);
 	}
 
 	// game coordinates (0..400 across, 0..300 up) to GUI pixels

@@ -1,0 +1,4 @@
+// Base of the character data classes.
+public class RPGNPCDataBase
+{
+}
