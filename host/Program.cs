@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -137,6 +139,13 @@ public static class Program
 			Console.WriteLine("sound   " + string.Join(", ", AudioSource.played));
 			AudioSource.played.Clear();
 		}
+		// the scene's 3D objects that have been placed (sound players stay at the origin), by name
+		List<string> shown = new List<string>();
+		foreach (IGrouping<string, GameObject> g in Engine.ShownObjects().Where(o => o.transform.position.x != 0 || o.transform.position.y != 0).GroupBy(o => o.name))
+		{
+			shown.Add(g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key);
+		}
+		if (shown.Count > 0) Console.WriteLine("shown   " + string.Join(", ", shown));
 		foreach (GUIRecord r in GUI.drawn)
 		{
 			Console.WriteLine(r.kind.PadRight(8) + r.rect.ToString().PadRight(22) + " " + r.text.Replace("\n", " / "));

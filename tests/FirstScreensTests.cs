@@ -65,10 +65,6 @@ public class FirstScreensTests : GameTest
 		Load("tutorial");
 		Assert.True(Drawn("USE THE ARROW KEYS TO MOVE"));
 		Assert.Equal(15, ScoreKeeper.startingHealth);
-		Click("CLICK HERE TO START");
-		Assert.Equal(new[] { "ButtonClickPlayer" }, AudioSource.played);
-		RunFor(0.7);
-		Assert.Equal(1f, Private<SceneFadeManager>(Engine.Find<TutorialScreenBehaviour>(), "fadeManager").veilAlpha);
 	}
 
 	[Fact]

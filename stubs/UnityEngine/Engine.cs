@@ -80,12 +80,19 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static string pendingScene;
+		internal static readonly List<Object> destroyAtFrameEnd = new List<Object>();
 		private static Vector2? pendingClick;
 
 		/// <summary>Every exception a script threw in a frame (Unity logs them and goes on).</summary>
 		public static readonly List<Exception> exceptions = new List<Exception>();
 
 		public static string sceneName { get; private set; }
+
+		/// <summary>The active objects of the scene, which Unity would render (the host prints them).</summary>
+		public static List<GameObject> ShownObjects()
+		{
+			return objects.FindAll(o => !o.destroyed && o.active);
+		}
 
 		/// <summary>The first live behaviour of that type (tests).</summary>
 		public static T Find<T>() where T : MonoBehaviour
@@ -104,7 +111,7 @@ namespace UnityEngine
 			pendingScene = null;
 			foreach (GameObject obj in objects.ToArray())
 			{
-				if (!obj.keepOnLoad) Object.Destroy(obj);
+				if (!obj.keepOnLoad) obj.OnDestroyed();
 			}
 			objects.RemoveAll(o => o.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
@@ -118,8 +125,9 @@ namespace UnityEngine
 		/// <summary>Forgets every scene object and registration (tests).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject obj in objects.ToArray()) Object.Destroy(obj);
+			foreach (GameObject obj in objects.ToArray()) obj.OnDestroyed();
 			objects.Clear();
+			destroyAtFrameEnd.Clear();
 			behaviours.Clear();
 			scenes.Clear();
 			sceneName = null;
@@ -177,6 +185,8 @@ namespace UnityEngine
 			}
 			GUI.click = null;
 			Input.EndFrame();
+			foreach (Object obj in destroyAtFrameEnd.ToArray()) obj.OnDestroyed();
+			destroyAtFrameEnd.Clear();
 			behaviours.RemoveAll(b => b.destroyed);
 			objects.RemoveAll(o => o.destroyed);
 			if (pendingScene != null) LoadScene(pendingScene);

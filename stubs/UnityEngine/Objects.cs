@@ -28,11 +28,12 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// as in Unity, the object goes at the end of the frame
 		public static void Destroy(Object obj)
 		{
 			if (obj != null)
 			{
-				obj.OnDestroyed();
+				Engine.destroyAtFrameEnd.Add(obj);
 			}
 		}
 
@@ -160,8 +161,7 @@ namespace UnityEngine
 			localEulerAngles = new Vector3((localEulerAngles.x + xAngle) % 360f, (localEulerAngles.y + yAngle) % 360f, (localEulerAngles.z + zAngle) % 360f);
 		}
 
-		/// <summary>Makes child one of this transform's children (as a prefab's hierarchy).</summary>
-		public void AddChild(Transform child) { children.Add(child); }
+		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 
 		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 

@@ -113,11 +113,46 @@ public class ScreenFitter
 	public Rect internalAdBoxImage;
 	public Rect internalAdBoxCaption;
 
-	// a column of tabs: the mission's end, and the share options
+	// the action level
+	public bool hudIsHorizontal;
+	public Rect topHUDRect;
+	public Rect leftHUDRect;
+	public Rect rightHUDRect;
+	public Rect healthBarOuterRect;
+	public Rect healthBarInnerRect;
+	public Rect scoreReadoutRect;
+	public float pauseButtonX;
+	public float pauseButtonY;
+	public float pauseButtonWidth;
+	public float pauseButtonHeight;
+	public float pauseButtonLineWidth;
+	public float invisiblePauseButtonX;
+	public float invisiblePauseButtonY;
+	public float invisiblePauseButtonWidth;
+	public float invisiblePauseButtonHeight;
+	public float risingReadoutX;
+	public float risingReadoutY;
+	public float risingReadoutShadowX;
+	public float risingReadoutShadowY;
+	public float risingReadoutWidth;
+	public float risingReadoutHeight;
+
+	// the mission's end (and the share options, in the same tabs)
 	public Rect missionEndTitleRect;
 	public Rect missionEndScoreRect;
 	public Rect missionEndCoinsRect;
+	public Rect missionEndLootRect;
+	public Rect missionEndUnlocksRect;
 	public Rect missionEndShareBackRect;
+	public Rect missionEndWithUnlocksOKRect;
+	public Rect missionEndNoUnlocksOKRect;
+	public Rect missionFailedOKRect;
+	public Rect missionCompleteScoreCaptionRect;
+	public Rect missionCompleteScoreMedalRect;
+	public Rect missionCompleteShareButtonRect;
+	public Rect missionCompleteShareButtonCaptionRect;
+	public Rect missionCompleteFBIconRect;
+	public Rect missionCompleteTwitterIconRect;
 	public Rect likeOrFollowStatusRect;
 	public Rect cancelLikeButtonRect;
 
@@ -164,6 +199,7 @@ public class ScreenFitter
 		imageBookNextPageButtonRect = new Rect(borderWidth * 3f + buttonWidth * 2f, buttonY, buttonWidth, buttonHeight);
 
 		calculateRPGLayout(w, h, borderWidth);
+		calculateLevelLayout(w, h, borderWidth);
 		calculateInventoryLayout(w, h, borderWidth);
 	}
 
@@ -249,13 +285,73 @@ public class ScreenFitter
 		questCompleteShareTwitterIconRect = new Rect(questCompleteShareRect.xMax - b - iconSize, bottomRowY + b, iconSize, iconSize);
 		questCompleteShareCaptionRect = new Rect(questCompleteShareFBIconRect.xMax, bottomRowY, questCompleteShareTwitterIconRect.x - questCompleteShareFBIconRect.xMax, bottomRowHeight);
 
-		float tabHeight = h * 0.15f;
-		missionEndTitleRect = new Rect(w * 0.2f, b, w * 0.6f, tabHeight);
-		missionEndScoreRect = new Rect(w * 0.2f, b * 2f + tabHeight, w * 0.6f, tabHeight);
-		missionEndCoinsRect = new Rect(w * 0.2f, b * 3f + tabHeight * 2f, w * 0.6f, tabHeight);
-		missionEndShareBackRect = new Rect(w * 0.2f, b * 4f + tabHeight * 3f, w * 0.6f, tabHeight);
+	}
+
+	// the action level: the HUD, the pause button, rising readouts and the mission's end
+	private void calculateLevelLayout(float w, float h, float b)
+	{
+		// a strip across the top on a landscape screen, else a bar down each side
+		hudIsHorizontal = w >= h;
+		float hudHeight = h * 0.0444f;
+		float sideWidth = Math.Max(guiXOffset, w * 0.05f);
+		topHUDRect = new Rect(0, 0, w, hudHeight);
+		leftHUDRect = new Rect(0, 0, sideWidth, h);
+		rightHUDRect = new Rect(w - sideWidth, 0, sideWidth, h);
+		if (hudIsHorizontal)
+		{
+			healthBarOuterRect = new Rect(b, hudHeight * 0.2f, w * 0.2f, hudHeight * 0.6f);
+		}
+		else
+		{
+			healthBarOuterRect = new Rect(rightHUDRect.x + sideWidth * 0.3f, b, sideWidth * 0.4f, h - b * 2f);
+		}
+		healthBarInnerRect = new Rect(healthBarOuterRect.x + 1f, healthBarOuterRect.y + 1f, healthBarOuterRect.width - 2f, healthBarOuterRect.height - 2f);
+		// drawn turned a quarter round (0, h): lands on the left bar
+		scoreReadoutRect = new Rect(-h, h - sideWidth, h, sideWidth);
+
+		pauseButtonHeight = h * 0.08f;
+		pauseButtonWidth = pauseButtonHeight;
+		pauseButtonLineWidth = pauseButtonWidth / 7f;
+		pauseButtonX = w - b - pauseButtonWidth;
+		pauseButtonY = hudHeight + b;
+		invisiblePauseButtonWidth = pauseButtonWidth * 2f;
+		invisiblePauseButtonHeight = pauseButtonHeight * 2f;
+		invisiblePauseButtonX = w - invisiblePauseButtonWidth;
+		invisiblePauseButtonY = pauseButtonY - pauseButtonHeight / 2f;
+
+		// centred on the point it rises from, the shadow a pixel down and right
+		risingReadoutWidth = h * 0.4f;
+		risingReadoutHeight = h * 0.1f;
+		risingReadoutX = risingReadoutWidth / 2f;
+		risingReadoutY = risingReadoutHeight / 2f;
+		risingReadoutShadowX = risingReadoutX - 1f;
+		risingReadoutShadowY = risingReadoutY - 1f;
+
+		// the title, then two columns of three rows
+		float titleHeight = h * 0.15f;
+		float columnWidth = (w - b * 3f) / 2f;
+		float rowsY = b * 2f + titleHeight;
+		float rowHeight = (h - rowsY - b * 3f) / 3f;
+		float leftX = b;
+		float rightX = b * 2f + columnWidth;
+		missionEndTitleRect = new Rect(w * 0.2f, b, w * 0.6f, titleHeight);
+		missionEndScoreRect = new Rect(leftX, rowsY, columnWidth, rowHeight);
+		missionCompleteShareButtonRect = new Rect(rightX, rowsY, columnWidth, rowHeight);
+		missionEndCoinsRect = new Rect(leftX, rowsY + rowHeight + b, columnWidth, rowHeight);
+		missionEndLootRect = new Rect(rightX, rowsY + rowHeight + b, columnWidth, rowHeight);
+		missionEndUnlocksRect = new Rect(leftX, rowsY + (rowHeight + b) * 2f, columnWidth, rowHeight);
+		missionEndShareBackRect = missionEndUnlocksRect;
+		missionEndWithUnlocksOKRect = new Rect(rightX, rowsY + (rowHeight + b) * 2f, columnWidth, rowHeight);
+		missionEndNoUnlocksOKRect = new Rect(w / 4f, rowsY + (rowHeight + b) * 2f, w / 2f, rowHeight);
+		missionFailedOKRect = missionEndNoUnlocksOKRect;
+		float medalSize = rowHeight - b * 2f;
+		missionCompleteScoreMedalRect = new Rect(missionEndScoreRect.xMax - b - medalSize, rowsY + b, medalSize, medalSize);
+		missionCompleteScoreCaptionRect = new Rect(leftX, rowsY, missionCompleteScoreMedalRect.x - leftX, rowHeight);
+		missionCompleteFBIconRect = new Rect(rightX + b, rowsY + b, medalSize, medalSize);
+		missionCompleteTwitterIconRect = new Rect(missionCompleteShareButtonRect.xMax - b - medalSize, rowsY + b, medalSize, medalSize);
+		missionCompleteShareButtonCaptionRect = new Rect(missionCompleteFBIconRect.xMax, rowsY, missionCompleteTwitterIconRect.x - missionCompleteFBIconRect.xMax, rowHeight);
 		likeOrFollowStatusRect = new Rect(w * 0.1f, h * 0.2f, w * 0.8f, h * 0.35f);
-		cancelLikeButtonRect = new Rect(w * 0.3f, h * 0.6f, w * 0.4f, tabHeight);
+		cancelLikeButtonRect = new Rect(w * 0.3f, h * 0.6f, w * 0.4f, titleHeight);
 	}
 
 	private void calculateInventoryLayout(float w, float h, float b)

@@ -50,8 +50,8 @@ public class WaveManager
 			default:
 				break;
 			}
+			hasRepeated = true;
 		}
-		hasRepeated = true;
 	}
 
 	public int Difficulty
