@@ -4,11 +4,6 @@ using Xunit;
 
 public class FirstScreensTests : GameTest
 {
-	static void SetPrivate(object owner, string field, object value)
-	{
-		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
-	}
-
 	[Fact]
 	public void CompanyLogoFadesInThenGoesToTheTitle()
 	{
@@ -18,7 +13,7 @@ public class FirstScreensTests : GameTest
 		Assert.Equal(2, GUI.drawn.Count); // the logo under the fading veil
 		RunFor(1.1);
 		Assert.Single(GUI.drawn);
-		SetPrivate(Engine.Find<CompanyLogoScreenBehaviour>(), "totalTimeElapsed", 50000000L);
+		Set(Engine.Find<CompanyLogoScreenBehaviour>(), "totalTimeElapsed", 50000000L);
 		RunFor(1.2);
 		Assert.Equal("title scene", Engine.sceneName);
 	}

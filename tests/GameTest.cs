@@ -142,8 +142,19 @@ public abstract class GameTest : IDisposable
 		Engine.Frame();
 	}
 
-	protected static T Private<T>(object owner, string field)
+	// a field or method the game keeps to itself
+	protected static object Get(object owner, string field)
 	{
-		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+	}
+
+	protected static void Set(object owner, string field, object value)
+	{
+		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
+	}
+
+	protected static void Call(object owner, string method, params object[] args)
+	{
+		owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
 	}
 }

@@ -16,7 +16,7 @@ public class HubTests : GameTest
 
 	static void SkipWait(MonoBehaviour screen)
 	{
-		screen.GetType().GetField("totalTimeElapsed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(screen, 50000000L);
+		Set(screen, "totalTimeElapsed", 50000000L);
 	}
 
 	static string Speech() { return GUI.drawn.Last(r => r.kind == "Label").text; }

@@ -16,16 +16,6 @@ public class LevelRulesTests : GameTest
 		main = Engine.Find<Main>();
 	}
 
-	static object Get(object owner, string field)
-	{
-		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-	}
-
-	static void Set(object owner, string field, object value)
-	{
-		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
-	}
-
 	// ends the current wave (its ships gone, a warning or message over) and lets the manager choose the next
 	string Advance(WaveManager waves)
 	{

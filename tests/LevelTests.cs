@@ -9,21 +9,6 @@ public class LevelTests : GameTest
 {
 	Main main;
 
-	static object Get(object owner, string field)
-	{
-		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-	}
-
-	static void Set(object owner, string field, object value)
-	{
-		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
-	}
-
-	static void Call(object owner, string method, params object[] args)
-	{
-		owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
-	}
-
 	PlayerShip Player { get { return (PlayerShip)Get(main, "playerShip"); } }
 	WaveManager Waves { get { return (WaveManager)Get(main, "waveManager"); } }
 	EnemyShip[] LiveEnemies { get { return ((EnemyShip[])Get(main, "enemyShips")).Where(s => s != null && s.alive).ToArray(); } }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;   // Need this for Lists.
 
+// Blake - at the Waterfront. He has no quest to give.
 public class RPGNPCBlake : RPGNPCDataBase
 {
 	
@@ -8,25 +9,11 @@ public class RPGNPCBlake : RPGNPCDataBase
 	
 	protected static List<QuestRecord> questRecords;
 	
-	protected static void loadQuests()
-	{
-		for (int a = 0; a < questRecords.Count; a++)
-		{
-			questRecords[a].opened = TypeHelper.BoolFromInt(PlayerPrefs.GetInt("NPC_" + name + "_questOpened_"+a, TypeHelper.IntFromBool(false)));
-			questRecords[a].completed = TypeHelper.BoolFromInt(PlayerPrefs.GetInt("NPC_" + name + "_questCompleted_"+a, TypeHelper.IntFromBool(false)));
 	
-			QuestLog.AddQuest(questRecords[a]);
-		}
-	}
-	
-	
-	// Blake has no quest to give.
 	public static void setupQuestRecords()
 	{
 		name = "Blake";
 		questRecords = new List<QuestRecord>();
-		
-		loadQuests();
 	}
 	
 	
