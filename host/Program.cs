@@ -83,7 +83,7 @@ public static class Program
 				}
 				else
 				{
-					GUIRecord found = GUI.drawn.Find(r => r.text.Contains(arg));
+					GUIRecord found = GUI.drawn.Find(r => r.text == arg) ?? GUI.drawn.Find(r => r.text.Contains(arg));
 					if (found == null)
 					{
 						Console.WriteLine("nothing drawn shows \"" + arg + "\"");
