@@ -67,8 +67,7 @@ public class QuestLog
 		{
 			if (quest.npcName != null)
 			{
-				PlayerPrefs.SetInt("NPC_" + quest.npcName + "_questOpened_" + quest.npcQuestNumber, TypeHelper.IntFromBool(quest.opened));
-				PlayerPrefs.SetInt("NPC_" + quest.npcName + "_questCompleted_" + quest.npcQuestNumber, TypeHelper.IntFromBool(quest.completed));
+				quest.save();
 			}
 		}
 	}

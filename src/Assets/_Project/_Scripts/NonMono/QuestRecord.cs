@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 public class QuestRecord
 {
@@ -29,6 +30,19 @@ public class QuestRecord
 	public void AddRequiredItem(string description, int count)
 	{
 		requiredItems.Add(new InventoryItem(description, count));
+	}
+
+	// the opened and completed flags, under the keys the character classes read
+	public void load()
+	{
+		opened = TypeHelper.BoolFromInt(PlayerPrefs.GetInt("NPC_" + npcName + "_questOpened_" + npcQuestNumber, TypeHelper.IntFromBool(false)));
+		completed = TypeHelper.BoolFromInt(PlayerPrefs.GetInt("NPC_" + npcName + "_questCompleted_" + npcQuestNumber, TypeHelper.IntFromBool(false)));
+	}
+
+	public void save()
+	{
+		PlayerPrefs.SetInt("NPC_" + npcName + "_questOpened_" + npcQuestNumber, TypeHelper.IntFromBool(opened));
+		PlayerPrefs.SetInt("NPC_" + npcName + "_questCompleted_" + npcQuestNumber, TypeHelper.IntFromBool(completed));
 	}
 
 	public bool hasRequiredItems()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 // A character of the RPG scene: the picture, the conversation (nodes numbered in the order they are added,
 // random chats among them) and the quests that steer it.
@@ -119,19 +118,17 @@ public class RPGNPC
 
 	public void load()
 	{
-		for (int i = 0; i < quests.Count; i++)
+		foreach (QuestRecord quest in quests)
 		{
-			quests[i].opened = TypeHelper.BoolFromInt(PlayerPrefs.GetInt("NPC_" + npcName + "_questOpened_" + i, TypeHelper.IntFromBool(false)));
-			quests[i].completed = TypeHelper.BoolFromInt(PlayerPrefs.GetInt("NPC_" + npcName + "_questCompleted_" + i, TypeHelper.IntFromBool(false)));
+			quest.load();
 		}
 	}
 
 	public void save()
 	{
-		for (int i = 0; i < quests.Count; i++)
+		foreach (QuestRecord quest in quests)
 		{
-			PlayerPrefs.SetInt("NPC_" + npcName + "_questOpened_" + i, TypeHelper.IntFromBool(quests[i].opened));
-			PlayerPrefs.SetInt("NPC_" + npcName + "_questCompleted_" + i, TypeHelper.IntFromBool(quests[i].completed));
+			quest.save();
 		}
 	}
 
