@@ -67,6 +67,29 @@ public class HubRulesTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("NPC_Hajime_questCompleted_2"));
 	}
 
+	// follows the reply with that caption to the node it leads to
+	static void Reply(RPGNPC npc, string caption)
+	{
+		RPGButton button = npc.getCurrentButtonSet().buttons.Single(b => b.caption == caption);
+		Assert.Equal(0, button.actionCode);
+		npc.switchToConversationNode(button.actionArg);
+	}
+
+	[Fact]
+	public void KusumsLastQuestTalkComesBackToItsOfferAfterEitherAside()
+	{
+		RPGNPC kusum = new RPGNPCData().getNPCByName("Kusum");
+		foreach (QuestRecord quest in QuestLog.quests.Where(q => q.npcName == "Kusum").Take(4)) quest.opened = quest.completed = true;
+		kusum.switchToRandomConversationNode();
+		Assert.StartsWith("I'm so glad you're here!", kusum.getCurrentSpeechBubbleText());
+		Reply(kusum, "Might tell a friend or two.");
+		Reply(kusum, "Sorry.");
+		Assert.StartsWith("Some of us in the U.C.D.C.", kusum.getCurrentSpeechBubbleText());
+		Reply(kusum, "I could have told you that.");
+		Reply(kusum, "What are they? A kind of coffee?");
+		Assert.StartsWith("We're secretly gathering evidence", kusum.getCurrentSpeechBubbleText());
+	}
+
 	[Fact]
 	public void QuestRowsWithoutAQuestAreSkipped()
 	{

@@ -34,6 +34,7 @@ public class HubTests : GameTest
 		Assert.True(QuestLog.quests.Single(q => q.title == "Studying Hard").opened);
 		Assert.NotNull(GlobalStyles.getInstance().comicFonts[GlobalStyles.MEDIUM]);
 		Assert.NotNull(GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM]);
+		Assert.Equal(0.8f, GlobalStyles.getInstance().buttonStyle.normal.background.GetPixel(0, 0).a);
 		SkipWait(Engine.Find<WarningScreenBehaviour>());
 		WaitFor(() => Engine.sceneName == "company logo");
 		SkipWait(Engine.Find<CompanyLogoScreenBehaviour>());
@@ -120,6 +121,28 @@ public class HubTests : GameTest
 		Press("Leave");
 		Settle();
 		Assert.True(Drawn("Harbour"));
+	}
+
+	[Fact]
+	public void AJobShowsTheWorkPaysAndGoesBackToTheList()
+	{
+		EnterHub();
+		Press("Talk");
+		Press("Talk to Hajime");
+		Settle();
+		RPGSceneManager hub = Engine.Find<RPGSceneManager>();
+		RPGNPC hajime = ((RPGScene[])Get(hub, "scenes"))[(int)Get(hub, "currentScene")].getCurrentNPC();
+		hajime.jobReward = 300; // no character offers a job yet: Hajime's first reply takes one
+		hajime.jobActivityString = "Chopping wood...";
+		hajime.getCurrentButtonSet().buttons[0].actionCode = 15;
+		Set(hub, "jobPhase0Time", 3000000f);
+		Set(hub, "jobPhase1Time", 3000000f);
+		Press("Just passing through.");
+		WaitFor(() => Drawn("Chopping wood..."));
+		WaitFor(() => Drawn("Got 300 credits!"));
+		Assert.Equal(300, PlayerPrefs.GetInt("Player Money"));
+		Settle();
+		Assert.Equal(new[] { "Talk to Hajime", "Talk to Maalik", "Leave" }, GUI.drawn.Where(r => r.kind == "Button").Select(r => r.text));
 	}
 
 	[Fact]
@@ -261,6 +284,16 @@ public class HubTests : GameTest
 		Click("Old Key");
 		Assert.True(Drawn("This item cannot be sold."));
 		Click("OK");
+		Assert.True(Drawn("Old Key x 1"));
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.Space);
+		Frames(1); // draws what the key changed
+		Assert.True(Drawn("This item cannot be sold."));
+		Key(KeyCode.Space); // OK by the keys too
+		Frames(1);
+		Assert.False(Drawn("This item cannot be sold."));
 		Assert.True(Drawn("Old Key x 1"));
 	}
 

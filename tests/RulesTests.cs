@@ -19,6 +19,13 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
+	public void WhatCanBeSoldIsKnownBeforeAnyItemIsValued()
+	{
+		Assert.False(InventoryDictionary.GetCanSell(InventoryDictionary.OLD_KEY));
+		Assert.True(InventoryDictionary.GetCanSell(InventoryDictionary.MAPLE));
+	}
+
+	[Fact]
 	public void ScoreKeeperSavesANewHighScoreForTheCurrentMission()
 	{
 		ScoreKeeper.Load();

@@ -96,6 +96,7 @@ public class WorldMapTests : GameTest
 		BookPage.book = new ImageBook(new[] { "CYVARELLogo", "title-screen2", "credits-title" }, "options scene");
 		Load("book");
 		Assert.Equal("CYVARELLogo", GUI.drawn[0].text);
+		Assert.Equal(new[] { "BlackTab", "WhiteTab" }, GUI.drawn.Skip(1).Take(2).Select(r => r.text)); // the button frames
 		Click("Next");
 		Assert.Equal("title-screen2", GUI.drawn[0].text);
 		Click("Next");

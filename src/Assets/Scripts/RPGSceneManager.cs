@@ -408,6 +408,23 @@ public class RPGSceneManager : MonoBehaviour
 		{
 			this.fadeManager.update(elapsedTicks);
 		}
+		if (this.doingJob)
+		{
+			this.jobTimer += (float)elapsedTicks;
+			if (this.jobPhase == 0 && this.jobTimer >= this.jobPhase0Time)
+			{
+				this.jobPhase = 1;
+				this.jobTimer = 0f;
+				ShopSettings.getInstance().playerMoney += this.scenes[this.currentScene].getCurrentNPC().jobReward;
+				ShopSettings.getInstance().save();
+			}
+			else if (this.jobPhase == 1 && this.jobTimer >= this.jobPhase1Time)
+			{
+				this.doingJob = false;
+				this.scenes[this.currentScene].leaveConversation();
+				this.buttonTransitionState = 0;
+			}
+		}
 		ScreenFitter.getInstance().updateCalculations();
 		int skippedButtons = 0;
 		if (this.scenes[this.currentScene] != null && this.shop == null && this.inventoryScreen == null)

@@ -79,6 +79,7 @@ public class GlobalStyles
 	{
 		Texture2D buttonColor = new Texture2D(1,1);
 		Color buttonCol = new Color(0,0,0,.8f);
+		buttonColor.SetPixel(0,0,buttonCol);
 		buttonColor.Apply();
 		
 		buttonStyle = new GUIStyle();

@@ -19,6 +19,8 @@ public class ImageBook
 		doneScene = theDoneScene;
 		
 		currentPageTexture = ( UnityEngine.Object.Instantiate( Resources.Load( pages[0] ) ) as Texture2D );
+		blackTexture = ( UnityEngine.Object.Instantiate( Resources.Load( "RPGAssets/BlackTab" ) ) as Texture2D );
+		whiteTexture = ( UnityEngine.Object.Instantiate( Resources.Load( "RPGAssets/WhiteTab" ) ) as Texture2D );
 	}
 	
 	private void OnNextPageClick()

@@ -165,8 +165,13 @@ public class Inventory
                 GUI.DrawTexture(ScreenFitter.getInstance().inventorySaleDilemmaOKRect,tabTextureBlack);
 				GUI.DrawTexture(GUIHelper.InnerTabRectFromOuter(ScreenFitter.getInstance().inventorySaleDilemmaOKRect), tabTextureWhite);
                 GUI.Label(ScreenFitter.getInstance().inventorySaleDilemmaOKRect, "OK", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM]);
-                if (GUI.Button(ScreenFitter.getInstance().inventorySaleDilemmaOKRect, string.Empty, GUIStyle.none))
+                if (GUI.Button(ScreenFitter.getInstance().inventorySaleDilemmaOKRect, string.Empty, GUIStyle.none) || (selectPressed && (currentButton == 14)))
                 {
+                    if (MenuInputManager.physicalControlsActive)
+                    {
+                        currentButton = 0;
+                        shop.currentButton = 0;
+                    }
                     clickSoundPlayer.audio.Play();
                     showingSaleDilemma = false;
                 }

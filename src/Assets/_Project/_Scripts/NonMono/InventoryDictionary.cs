@@ -91,6 +91,7 @@ public class InventoryDictionary
     }
     public static bool GetCanSell(string itemID)
     {
+        initItemValues();
         if (canSell.ContainsKey(itemID))
         {
             return (bool)canSell[itemID];

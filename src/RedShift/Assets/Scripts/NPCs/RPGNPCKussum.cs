@@ -323,12 +323,12 @@ public class RPGNPCKussum
 		
 		node = new ConversationNode();
 		node.addStatement("Stop messing around, this is important!");
-		node.addButton(0, "Sorry.", 0, 23);
+		node.addButton(0, "Sorry.", 0, 41);
 		me.addConversationNode(node);
 		
 		node = new ConversationNode();
 		node.addStatement("Yeah whatever, smarty pants. Listen, I need your help here so take this seriously.");
-		node.addButton(0, "What are they? A kind of coffee?", 0, 24);
+		node.addButton(0, "What are they? A kind of coffee?", 0, 44);
 		me.addConversationNode(node);
 		
 		node = new ConversationNode();
