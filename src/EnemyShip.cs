@@ -93,6 +93,7 @@ public class EnemyShip : BaseShip
 		case 1:
 			timeBetweenBullets = 13000000;
 			break;
+		case 2:
 		case 3:
 			timeBetweenBullets = 11000000;
 			break;

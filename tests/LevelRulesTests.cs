@@ -97,15 +97,16 @@ public class LevelRulesTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 5, 30, 500)]
-	[InlineData(2, 7, 70, 1000)]
-	[InlineData(4, 9, 90, 1500)]
-	public void ShipHealthFollowsTheZone(int zone, int plain, int tough, int boss)
+	[InlineData(0, 5, 30, 500, 15000000)]
+	[InlineData(2, 7, 70, 1000, 11000000)]
+	[InlineData(4, 9, 90, 1500, 10000000)]
+	public void ShipHealthAndFireRateFollowTheZone(int zone, int plain, int tough, int boss, float fireTicks)
 	{
 		ScoreKeeper.difficultyLevel = zone;
 		EnemyPathSet set = new EnemyPathSet();
 		set.init(0);
 		Assert.Equal(plain, set.ship.maxHealth);
+		Assert.Equal(fireTicks, set.ship.timeBetweenBullets);
 		set = new EnemyPathSet();
 		set.healthOverride = 0;
 		set.init(1);
@@ -114,6 +115,15 @@ public class LevelRulesTests : GameTest
 		set.init(4);
 		Assert.Equal(boss, set.ship.health);
 		Assert.True(set.ship.getBossStatus());
+	}
+
+	[Fact]
+	public void ASideToSideShipCrossesOnceAndIsGone()
+	{
+		Wave wave = new WaveSideToSide();
+		wave.setupByDifficulty(0, 0, 1, 0);
+		wave.pathSets[0].update(30000000); // the whole 3 s pass
+		Assert.False(wave.pathSets[0].alive);
 	}
 
 	[Fact]

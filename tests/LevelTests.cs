@@ -117,6 +117,18 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void DesertAndTundraFlyTheCommonEnemyShip()
+	{
+		foreach (int theme in new[] { ScoreKeeper.DESERT_THEME, ScoreKeeper.TUNDRA_THEME })
+		{
+			Fly(theme);
+			SkipOpeningDelay();
+			WaitFor(() => LiveEnemies.Length > 0);
+			Assert.Contains(Engine.ShownObjects(), o => o.name == "Enemy Ship Prefab");
+		}
+	}
+
+	[Fact]
 	public void PowerUpsPayOutWhenPickedUp()
 	{
 		PlayerPrefs.SetInt("Cash Upgrade 1 active", 1);

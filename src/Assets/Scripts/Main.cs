@@ -986,10 +986,12 @@ public class Main : MonoBehaviour {
 					case 4:
 						assetPath = "tundra_level_ships/";
 						//Tundra
+						enemyShipGFX[type,enemyShipGFXCounts[type]] = Instantiate(Resources.Load("Enemy Ship Prefab")) as GameObject;
 						break;
 					case 0:
 						assetPath = "desert_level_ships/";
 						//Desert
+						enemyShipGFX[type,enemyShipGFXCounts[type]] = Instantiate(Resources.Load("Enemy Ship Prefab")) as GameObject;
 						break;
 					case 3:
 						assetPath = "forest_level_ships/";

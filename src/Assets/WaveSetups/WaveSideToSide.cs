@@ -128,7 +128,6 @@ public class WaveSideToSide : Wave
 				workPathSet.addPath(workPath);
 			}
 			
-			workPathSet.addPath(workPath);
 			pathSets[totalPathSets]	= workPathSet;
 			totalPathSets++;
 		}
