@@ -51,15 +51,15 @@ public class RPGSceneManager : MonoBehaviour
 
 	private int currentScene;
 
-	private int buttonTransitionState = 2;
+	private int buttonTransitionState = NOT_TRANSITIONING;
 
-	private int speechBubbleTransitionState = 2;
+	private int speechBubbleTransitionState = NOT_TRANSITIONING;
 
-	private int npcTransitionState = 2;
+	private int npcTransitionState = NOT_TRANSITIONING;
 
-	private int backgroundTransitionState = 2;
+	private int backgroundTransitionState = NOT_TRANSITIONING;
 
-	private int speechTextTransitionState = 2;
+	private int speechTextTransitionState = NOT_TRANSITIONING;
 
 	private SceneFadeManager fadeManager;
 
@@ -226,26 +226,19 @@ public class RPGSceneManager : MonoBehaviour
 		this.scenes = new RPGScene[10];
 		this.scenes[0] = new RPGScene("Hangar", "RPGAssets/Hangar");
 		this.scenes[1] = new RPGScene("Downtown", "RPGAssets/City Street");
-		RPGNPC characterByName = this.npcData.getNPCByName("Diamond");
-		this.scenes[1].addNPC(characterByName);
-		characterByName = this.npcData.getNPCByName("Kusum");
-		this.scenes[1].addNPC(characterByName);
-		characterByName = this.npcData.getNPCByName("Jared");
-		this.scenes[1].addNPC(characterByName);
+		this.scenes[1].addNPC(this.npcData.getNPCByName("Diamond"));
+		this.scenes[1].addNPC(this.npcData.getNPCByName("Kusum"));
+		this.scenes[1].addNPC(this.npcData.getNPCByName("Jared"));
 		this.scenes[1].setAreaMenu(this.areaMenu);
 		this.scenes[1].missionMenu = this.missionMenu;
 		this.scenes[2] = new RPGScene("Waterfront", "RPGAssets/Waterfront");
-		characterByName = this.npcData.getNPCByName("Mary");
-		this.scenes[2].addNPC(characterByName);
-		characterByName = this.npcData.getNPCByName("Blake");
-		this.scenes[2].addNPC(characterByName);
+		this.scenes[2].addNPC(this.npcData.getNPCByName("Mary"));
+		this.scenes[2].addNPC(this.npcData.getNPCByName("Blake"));
 		this.scenes[2].setAreaMenu(this.areaMenu);
 		this.scenes[2].missionMenu = this.missionMenu;
 		this.scenes[3] = new RPGScene(string.Empty, "RPGAssets/Village_colour");
-		characterByName = this.npcData.getNPCByName("Hajime");
-		this.scenes[3].addNPC(characterByName);
-		characterByName = this.npcData.getNPCByName("Maalik");
-		this.scenes[3].addNPC(characterByName);
+		this.scenes[3].addNPC(this.npcData.getNPCByName("Hajime"));
+		this.scenes[3].addNPC(this.npcData.getNPCByName("Maalik"));
 		this.scenes[3].setAreaMenu(this.areaMenu);
 		this.scenes[3].missionMenu = this.missionMenu;
 		this.scenes[4] = new RPGScene("Waterfront", "RPGAssets/University");
@@ -348,8 +341,8 @@ public class RPGSceneManager : MonoBehaviour
 		if (this.scenes[this.currentScene].getCurrentNPC() != null)
 		{
 			this.setupCurrentNPC();
-			this.npcTransitionState = 0;
-			this.speechBubbleTransitionState = 0;
+			this.npcTransitionState = TRANSITIONING_IN;
+			this.speechBubbleTransitionState = TRANSITIONING_IN;
 		}
 		else
 		{
@@ -367,16 +360,16 @@ public class RPGSceneManager : MonoBehaviour
 		{
 			this.harbourAmbiencePlayer.audio.Play();
 		}
-		this.buttonTransitionState = 0;
-		this.backgroundTransitionState = 0;
+		this.buttonTransitionState = TRANSITIONING_IN;
+		this.backgroundTransitionState = TRANSITIONING_IN;
 	}
 
 	private void fadeOutCurrentScene()
 	{
 		this.currentSpeechBubbleText = string.Empty;
-		this.speechTextTransitionState = 2;
+		this.speechTextTransitionState = NOT_TRANSITIONING;
 		this.fadeManager.fadeOut(ScreenFitter.getInstance().rpgScreenFaderTime, string.Empty);
-		this.backgroundTransitionState = 1;
+		this.backgroundTransitionState = TRANSITIONING_OUT;
 	}
 
 	private void setAllButtonsToShowing()
@@ -385,7 +378,7 @@ public class RPGSceneManager : MonoBehaviour
 		{
 			this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x = ScreenFitter.getInstance().rpgButtonShowingXs[i];
 			this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].y = ScreenFitter.getInstance().rpgButtonShowingYs[i];
-			this.speechTextTransitionState = 0;
+			this.speechTextTransitionState = TRANSITIONING_IN;
 		}
 	}
 
@@ -410,7 +403,7 @@ public class RPGSceneManager : MonoBehaviour
 		}
 		if (this.doingJob)
 		{
-			this.jobTimer += (float)elapsedTicks;
+			this.jobTimer += elapsedTicks;
 			if (this.jobPhase == 0 && this.jobTimer >= this.jobPhase0Time)
 			{
 				this.jobPhase = 1;
@@ -422,7 +415,7 @@ public class RPGSceneManager : MonoBehaviour
 			{
 				this.doingJob = false;
 				this.scenes[this.currentScene].leaveConversation();
-				this.buttonTransitionState = 0;
+				this.buttonTransitionState = TRANSITIONING_IN;
 			}
 		}
 		ScreenFitter.getInstance().updateCalculations();
@@ -488,46 +481,43 @@ public class RPGSceneManager : MonoBehaviour
 				}
 			}
 		}
-		if (this.backgroundTransitionState == 0)
+		if (this.backgroundTransitionState == TRANSITIONING_IN)
 		{
 			if (this.fadeManager.veilAlpha == 0f)
 			{
 				this.onBGFadeInComplete();
 			}
 		}
-		else if (this.backgroundTransitionState == 1 && this.fadeManager.veilAlpha == 1f)
+		else if (this.backgroundTransitionState == TRANSITIONING_OUT && this.fadeManager.veilAlpha == 1f)
 		{
 			this.onBGFadeOutComplete();
 		}
-		if (this.buttonTransitionState == 0)
+		if (this.buttonTransitionState == TRANSITIONING_IN)
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				RPGButtonSet currentButtonSet = this.scenes[this.currentScene].getCurrentButtonSet();
-				currentButtonSet.buttons[i].x = currentButtonSet.buttons[i].x + ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
+				this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x += ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
 				if (this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x >= ScreenFitter.getInstance().rpgButtonShowingXs[i])
 				{
 					this.setAllButtonsToShowing();
-					this.buttonTransitionState = 2;
+					this.buttonTransitionState = NOT_TRANSITIONING;
 				}
 			}
 			for (int i = 3; i < 6; i++)
 			{
-				RPGButtonSet currentButtonSet2 = this.scenes[this.currentScene].getCurrentButtonSet();
-				currentButtonSet2.buttons[i].x = currentButtonSet2.buttons[i].x - ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
+				this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x -= ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
 				if (this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x <= ScreenFitter.getInstance().rpgButtonShowingXs[i])
 				{
 					this.setAllButtonsToShowing();
-					this.buttonTransitionState = 2;
+					this.buttonTransitionState = NOT_TRANSITIONING;
 				}
 			}
 		}
-		else if (this.buttonTransitionState == 1)
+		else if (this.buttonTransitionState == TRANSITIONING_OUT)
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				RPGButtonSet currentButtonSet3 = this.scenes[this.currentScene].getCurrentButtonSet();
-				currentButtonSet3.buttons[i].x = currentButtonSet3.buttons[i].x - ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
+				this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x -= ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
 				if (this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x <= ScreenFitter.getInstance().rpgButtonHiddenXs[i])
 				{
 					this.setAllButtonsToHidden();
@@ -540,8 +530,7 @@ public class RPGSceneManager : MonoBehaviour
 			}
 			for (int i = 3; i < 6; i++)
 			{
-				RPGButtonSet currentButtonSet4 = this.scenes[this.currentScene].getCurrentButtonSet();
-				currentButtonSet4.buttons[i].x = currentButtonSet4.buttons[i].x + ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
+				this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x += ScreenFitter.getInstance().rpgButtonPixelsPerTick * elapsedTicks;
 				if (this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].x >= ScreenFitter.getInstance().rpgButtonHiddenXs[i])
 				{
 					this.setAllButtonsToHidden();
@@ -553,56 +542,54 @@ public class RPGSceneManager : MonoBehaviour
 				}
 			}
 		}
-		if (this.speechBubbleTransitionState == 0)
+		if (this.speechBubbleTransitionState == TRANSITIONING_IN)
 		{
 			this.speechBubbleY += ScreenFitter.getInstance().rpgSpeechBubblePixelsPerTick * elapsedTicks;
 			if (this.speechBubbleY >= ScreenFitter.getInstance().rpgSpeechBubbleShowingY)
 			{
 				this.speechBubbleY = ScreenFitter.getInstance().rpgSpeechBubbleShowingY;
-				this.speechBubbleTransitionState = 3;
-				this.speechTextTransitionState = 0;
+				this.speechBubbleTransitionState = AWAITING_NEXT_STATE;
+				this.speechTextTransitionState = TRANSITIONING_IN;
 				this.speechTextTimer = 0f;
 			}
 		}
-		else if (this.speechBubbleTransitionState == 1)
+		else if (this.speechBubbleTransitionState == TRANSITIONING_OUT)
 		{
 			this.speechBubbleY -= ScreenFitter.getInstance().rpgSpeechBubblePixelsPerTick * elapsedTicks;
 			if (this.speechBubbleY <= ScreenFitter.getInstance().rpgSpeechBubbleHiddenY)
 			{
 				this.speechBubbleY = ScreenFitter.getInstance().rpgSpeechBubbleHiddenY;
-				this.speechBubbleTransitionState = 3;
+				this.speechBubbleTransitionState = AWAITING_NEXT_STATE;
 			}
 		}
 		if (this.scenes[this.currentScene].getCurrentNPC() != null)
 		{
-			if (this.npcTransitionState == 0)
+			if (this.npcTransitionState == TRANSITIONING_IN)
 			{
-				RPGNPC currentNPC = this.scenes[this.currentScene].getCurrentNPC();
-				currentNPC.x -= ScreenFitter.getInstance().rpgNPCPixelsPerTick * elapsedTicks;
+				this.scenes[this.currentScene].getCurrentNPC().x -= ScreenFitter.getInstance().rpgNPCPixelsPerTick * elapsedTicks;
 				if (this.scenes[this.currentScene].getCurrentNPC().x <= ScreenFitter.getInstance().rpgNPCShowingX)
 				{
 					this.scenes[this.currentScene].getCurrentNPC().x = ScreenFitter.getInstance().rpgNPCShowingX;
-					this.npcTransitionState = 3;
+					this.npcTransitionState = AWAITING_NEXT_STATE;
 				}
 			}
-			else if (this.npcTransitionState == 1)
+			else if (this.npcTransitionState == TRANSITIONING_OUT)
 			{
-				RPGNPC currentNPC2 = this.scenes[this.currentScene].getCurrentNPC();
-				currentNPC2.x += ScreenFitter.getInstance().rpgNPCPixelsPerTick * elapsedTicks;
+				this.scenes[this.currentScene].getCurrentNPC().x += ScreenFitter.getInstance().rpgNPCPixelsPerTick * elapsedTicks;
 				if (this.scenes[this.currentScene].getCurrentNPC().x >= ScreenFitter.getInstance().rpgNPCHiddenX)
 				{
 					this.scenes[this.currentScene].getCurrentNPC().x = ScreenFitter.getInstance().rpgNPCHiddenX;
-					this.npcTransitionState = 3;
+					this.npcTransitionState = AWAITING_NEXT_STATE;
 				}
 			}
-			if (this.speechTextTransitionState == 0)
+			if (this.speechTextTransitionState == TRANSITIONING_IN)
 			{
 				if (this.scenes[this.currentScene].getCurrentNPC().getCurrentSpeechBubbleText() != null)
 				{
 					if (this.currentSpeechBubbleText.Length < this.scenes[this.currentScene].getCurrentNPC().getCurrentSpeechBubbleText().Length)
 					{
 						int lettersToAdd = 0;
-						this.speechTextTimer += (float)elapsedTicks;
+						this.speechTextTimer += elapsedTicks;
 						while (this.speechTextTimer >= this.timeBetweenSpeechBubbleLetters)
 						{
 							this.speechTextTimer -= this.timeBetweenSpeechBubbleLetters;
@@ -646,18 +633,18 @@ public class RPGSceneManager : MonoBehaviour
 		}
 		if (this.fadeManager != null && this.fadeManager.veilAlpha > 0f)
 		{
-			GUI.Label(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), string.Empty, this.fadeManager.veilStyle);
+			GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), string.Empty, this.fadeManager.veilStyle);
 		}
 		if (this.doingJob)
 		{
-			GUI.Box(new Rect(0f, (float)Screen.height * 0.1f, (float)Screen.width, (float)Screen.height * 0.466667f), string.Empty, this.blackBoxStyle);
+			GUI.Box(new Rect(0f, Screen.height * 0.1f, Screen.width, Screen.height * 0.466667f), string.Empty, this.blackBoxStyle);
 			if (this.jobPhase == 0)
 			{
-				GUI.Label(new Rect(0f, (float)Screen.height * 0.1f, (float)Screen.width, (float)Screen.height * 0.466667f), this.scenes[this.currentScene].getCurrentNPC().jobActivityString, GlobalStyles.getInstance().whiteStyles[GlobalStyles.MEDIUM]);
+				GUI.Label(new Rect(0f, Screen.height * 0.1f, Screen.width, Screen.height * 0.466667f), this.scenes[this.currentScene].getCurrentNPC().jobActivityString, GlobalStyles.getInstance().whiteStyles[GlobalStyles.MEDIUM]);
 			}
 			else
 			{
-				GUI.Label(new Rect(0f, (float)Screen.height * 0.1f, (float)Screen.width, (float)Screen.height * 0.466667f), "Got " + this.scenes[this.currentScene].getCurrentNPC().jobReward + " credits!", GlobalStyles.getInstance().whiteStyles[GlobalStyles.MEDIUM]);
+				GUI.Label(new Rect(0f, Screen.height * 0.1f, Screen.width, Screen.height * 0.466667f), "Got " + this.scenes[this.currentScene].getCurrentNPC().jobReward + " credits!", GlobalStyles.getInstance().whiteStyles[GlobalStyles.MEDIUM]);
 			}
 		}
 		else
@@ -746,7 +733,7 @@ public class RPGSceneManager : MonoBehaviour
 						body += "\nRewards: ";
 						if (QuestLog.currentQuest.creditReward > 0)
 						{
-							body = body + QuestLog.currentQuest.creditReward + " credits";
+							body += QuestLog.currentQuest.creditReward + " credits";
 						}
 						for (int i = 0; i < QuestLog.currentQuest.rewardItems.Count; i++)
 						{
@@ -757,7 +744,7 @@ public class RPGSceneManager : MonoBehaviour
 							body += QuestLog.currentQuest.rewardItems[i].description;
 							if (QuestLog.currentQuest.rewardItems[i].quantity > 1)
 							{
-								body = body + " x " + QuestLog.currentQuest.rewardItems[i].quantity;
+								body += " x " + QuestLog.currentQuest.rewardItems[i].quantity;
 							}
 						}
 						okRect = ScreenFitter.getInstance().questCompleteOKRect;
@@ -796,7 +783,7 @@ public class RPGSceneManager : MonoBehaviour
 						this.clickSoundPlayer.audio.Play();
 						this.showingQuestStatus = -1;
 						this.scenes[this.currentScene].getCurrentNPC().switchToRandomConversationNode();
-						this.buttonTransitionState = 0;
+						this.buttonTransitionState = TRANSITIONING_IN;
 					}
 				}
 				return;
@@ -819,8 +806,7 @@ public class RPGSceneManager : MonoBehaviour
 			}
 			if (this._showingMissionDilemma)
 			{
-				string dilemmaText = string.Empty;
-				dilemmaText = ScoreKeeper.missionTitles[ScoreKeeper.levelTheme] + " Zone " + (ScoreKeeper.difficultyLevel + 1) + "\n\n";
+				string dilemmaText = ScoreKeeper.missionTitles[ScoreKeeper.levelTheme] + " Zone " + (ScoreKeeper.difficultyLevel + 1) + "\n\n";
 				switch (ScoreKeeper.difficultyLevel)
 				{
 				case 0:
@@ -839,8 +825,8 @@ public class RPGSceneManager : MonoBehaviour
 					dilemmaText += "Enemy Strength: Highest\n";
 					break;
 				}
-				dilemmaText = dilemmaText + "Your Top Score For This Mission: " + ScoreKeeper.missionHighScores[ScoreKeeper.levelTheme, ScoreKeeper.difficultyLevel] + "\n\n";
-				dilemmaText = dilemmaText + "Loot Found Here:\n" + MissionDataManager.GetLootListForMission(ScoreKeeper.levelTheme, ScoreKeeper.difficultyLevel) + "\n";
+				dilemmaText += "Your Top Score For This Mission: " + ScoreKeeper.missionHighScores[ScoreKeeper.levelTheme, ScoreKeeper.difficultyLevel] + "\n\n";
+				dilemmaText += "Loot Found Here:\n" + MissionDataManager.GetLootListForMission(ScoreKeeper.levelTheme, ScoreKeeper.difficultyLevel) + "\n";
 				dilemmaText += "Would You Like To Fly This Mission?";
 				GUI.DrawTexture(new Rect(ScreenFitter.getInstance().missionDilemmaTitleX, ScreenFitter.getInstance().missionDilemmaTitleY, ScreenFitter.getInstance().missionDilemmaTitleWidth, ScreenFitter.getInstance().missionDilemmaTitleHeight), this.tabTextureBlack, ScaleMode.StretchToFill, true, 0f);
 				GUI.DrawTexture(GUIHelper.InnerTabRectFromOuter(new Rect(ScreenFitter.getInstance().missionDilemmaTitleX, ScreenFitter.getInstance().missionDilemmaTitleY, ScreenFitter.getInstance().missionDilemmaTitleWidth, ScreenFitter.getInstance().missionDilemmaTitleHeight)), this.tabTextureWhite, ScaleMode.StretchToFill, true, 0f);
@@ -881,7 +867,7 @@ public class RPGSceneManager : MonoBehaviour
 					}
 					else if (PlatformSettings.FOR_OUYA)
 					{
-						GUI.DrawTexture(new Rect(this.scenes[this.currentScene].getCurrentNPC().x, this.scenes[this.currentScene].getCurrentNPC().y + (float)Screen.height * 0.1f, ScreenFitter.getInstance().rpgNPCWidth, ScreenFitter.getInstance().rpgNPCHeight), this.npcTexture, ScaleMode.ScaleToFit, true, 0f);
+						GUI.DrawTexture(new Rect(this.scenes[this.currentScene].getCurrentNPC().x, this.scenes[this.currentScene].getCurrentNPC().y + Screen.height * 0.1f, ScreenFitter.getInstance().rpgNPCWidth, ScreenFitter.getInstance().rpgNPCHeight), this.npcTexture, ScaleMode.ScaleToFit, true, 0f);
 					}
 					else
 					{
@@ -940,14 +926,14 @@ public class RPGSceneManager : MonoBehaviour
 						}
 					}
 				}
-				if (!(this.tipText == string.Empty))
+				if (this.tipText != string.Empty)
 				{
 					GUI.Box(new Rect(ScreenFitter.getInstance().rpgTipTextX, ScreenFitter.getInstance().rpgTipTextY, ScreenFitter.getInstance().rpgTipTextWidth, ScreenFitter.getInstance().rpgTipTextHeight), string.Empty, GlobalStyles.getInstance().nearWhiteBoxStyle);
 					GUI.Label(new Rect(ScreenFitter.getInstance().rpgTipTextX, ScreenFitter.getInstance().rpgTipTextY, ScreenFitter.getInstance().rpgTipTextWidth, ScreenFitter.getInstance().rpgTipTextHeight), this.tipText, GlobalStyles.getInstance().blackStyles[GlobalStyles.MEDIUM]);
 				}
 				if (PlatformSettings.FOR_OUYA)
 				{
-					GUI.Label(new Rect(ScreenFitter.getInstance().rpgSpeechTextX, ScreenFitter.getInstance().rpgSpeechTextY + (float)Screen.height * 0.1f, ScreenFitter.getInstance().rpgSpeechTextWidth + 20f, ScreenFitter.getInstance().rpgSpeechTextHeight + 20f), this.currentSpeechBubbleText, GlobalStyles.getInstance().speechBubbleStyles[GlobalStyles.SPEECH_BUBBLE]);
+					GUI.Label(new Rect(ScreenFitter.getInstance().rpgSpeechTextX, ScreenFitter.getInstance().rpgSpeechTextY + Screen.height * 0.1f, ScreenFitter.getInstance().rpgSpeechTextWidth + 20f, ScreenFitter.getInstance().rpgSpeechTextHeight + 20f), this.currentSpeechBubbleText, GlobalStyles.getInstance().speechBubbleStyles[GlobalStyles.SPEECH_BUBBLE]);
 				}
 				else
 				{
@@ -974,39 +960,39 @@ public class RPGSceneManager : MonoBehaviour
 		{
 		case 0:
 			this.scenes[this.currentScene].getCurrentNPC().switchToConversationNode(this.buttonActionArg);
-			this.buttonTransitionState = 0;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 2:
 			MonoBehaviour.print("Leaving conversation");
 			this.tipText = string.Empty;
 			this.scenes[this.currentScene].leaveConversation();
-			this.buttonTransitionState = 0;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 10:
 			this.scenes[this.currentScene].selectNPC(this.buttonActionArg);
 			this.setupCurrentNPC();
 			this.scenes[this.currentScene].getCurrentNPC().switchToRandomConversationNode();
-			this.speechBubbleTransitionState = 0;
-			this.npcTransitionState = 0;
-			this.buttonTransitionState = 0;
+			this.speechBubbleTransitionState = TRANSITIONING_IN;
+			this.npcTransitionState = TRANSITIONING_IN;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 1:
 			this.tipText = string.Empty;
 			this.scenes[this.currentScene].leaveArea();
-			this.buttonTransitionState = 0;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 18:
 			this.tipText = string.Empty;
 			this.currentStandardButton = 0;
 			this.scenes[this.currentScene].showMissionMenu();
-			this.buttonTransitionState = 0;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 19:
 			this.tipText = string.Empty;
 			this.currentStandardButton = 2;
 			this.scenes[this.currentScene].showMissionDilemma();
 			this._showingMissionDilemma = true;
-			this.buttonTransitionState = 0;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 17:
 			this.Save();
@@ -1020,7 +1006,7 @@ public class RPGSceneManager : MonoBehaviour
 		case 12:
 		case 22:
 			this.scenes[this.currentScene].enterArea();
-			this.buttonTransitionState = 0;
+			this.buttonTransitionState = TRANSITIONING_IN;
 			break;
 		case 20:
 			this.startQuest(this.buttonActionArg);
@@ -1096,33 +1082,32 @@ public class RPGSceneManager : MonoBehaviour
 	public void LeaveShop()
 	{
 		UnityEngine.Object.Destroy(this.shop);
-		this.buttonTransitionState = 0;
+		this.buttonTransitionState = TRANSITIONING_IN;
 	}
 
 	public void LeaveInventory()
 	{
 		UnityEngine.Object.Destroy(this.inventoryScreen);
-		this.buttonTransitionState = 0;
+		this.buttonTransitionState = TRANSITIONING_IN;
 	}
 
 	private void handleBackPress()
 	{
 		for (int i = 0; i < this.scenes[this.currentScene].getCurrentButtonSet().buttons.Length; i++)
 		{
-			int actionCode = this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].actionCode;
-			if (actionCode != 2)
+			if (this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].actionCode != 2)
 			{
 				continue;
 			}
-			if (this.buttonTransitionState == 2)
+			if (this.buttonTransitionState == NOT_TRANSITIONING)
 			{
 				this.buttonActionCode = this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].actionCode;
 				this.buttonActionArg = this.scenes[this.currentScene].getCurrentButtonSet().buttons[i].actionArg;
-				this.buttonTransitionState = 1;
-				this.speechTextTransitionState = 2;
+				this.buttonTransitionState = TRANSITIONING_OUT;
+				this.speechTextTransitionState = NOT_TRANSITIONING;
 				this.currentSpeechBubbleText = string.Empty;
-				this.speechBubbleTransitionState = 1;
-				this.npcTransitionState = 1;
+				this.speechBubbleTransitionState = TRANSITIONING_OUT;
+				this.npcTransitionState = TRANSITIONING_OUT;
 			}
 			return;
 		}
@@ -1132,13 +1117,13 @@ public class RPGSceneManager : MonoBehaviour
 
 	private void onButtonPress(int buttonIndex)
 	{
-		if (this.buttonTransitionState == 2)
+		if (this.buttonTransitionState == NOT_TRANSITIONING)
 		{
 			ScoreKeeper.levelFinishedState = 0;
 			this.buttonActionCode = this.scenes[this.currentScene].getCurrentButtonSet().buttons[buttonIndex].actionCode;
 			this.buttonActionArg = this.scenes[this.currentScene].getCurrentButtonSet().buttons[buttonIndex].actionArg;
-			this.buttonTransitionState = 1;
-			this.speechTextTransitionState = 2;
+			this.buttonTransitionState = TRANSITIONING_OUT;
+			this.speechTextTransitionState = NOT_TRANSITIONING;
 			this.currentSpeechBubbleText = string.Empty;
 			if (this.buttonActionCode == 19)
 			{
@@ -1146,12 +1131,12 @@ public class RPGSceneManager : MonoBehaviour
 			}
 			if (this.buttonActionCode == 8)
 			{
-				this.backgroundTransitionState = 1;
+				this.backgroundTransitionState = TRANSITIONING_OUT;
 			}
 			if (this.buttonActionCode == 2)
 			{
-				this.speechBubbleTransitionState = 1;
-				this.npcTransitionState = 1;
+				this.speechBubbleTransitionState = TRANSITIONING_OUT;
+				this.npcTransitionState = TRANSITIONING_OUT;
 			}
 			if (this.buttonActionCode == 16)
 			{
@@ -1168,14 +1153,14 @@ public class RPGSceneManager : MonoBehaviour
 			}
 			if (this.buttonActionCode == 15)
 			{
-				this.speechBubbleTransitionState = 1;
-				this.npcTransitionState = 1;
+				this.speechBubbleTransitionState = TRANSITIONING_OUT;
+				this.npcTransitionState = TRANSITIONING_OUT;
 			}
 			if (this.buttonActionCode == 13)
 			{
-				this.backgroundTransitionState = 1;
-				this.speechBubbleTransitionState = 1;
-				this.npcTransitionState = 1;
+				this.backgroundTransitionState = TRANSITIONING_OUT;
+				this.speechBubbleTransitionState = TRANSITIONING_OUT;
+				this.npcTransitionState = TRANSITIONING_OUT;
 			}
 		}
 	}
