@@ -25,25 +25,25 @@ public class ConversationNode {
     
     public void addStatement(string newStatement){
         if (totalStatements < MAX_STATEMENTS){
-            string luckyLine = "";
+            string wrappedStatement = "";
             int currentCharCount = 0;
             
             for (int i = 0; i < newStatement.Length; i++){
                 if (newStatement.Substring(i, 1) == " "){
                     if (currentCharCount > maxCharsPerLine){
-                        luckyLine += "\n";
+                        wrappedStatement += "\n";
                         currentCharCount = 0;
                     } else {
-                        luckyLine += " ";
+                        wrappedStatement += " ";
                         currentCharCount++;
                     }
                 } else {
-                    luckyLine += newStatement.Substring(i, 1);
+                    wrappedStatement += newStatement.Substring(i, 1);
                     currentCharCount++;
                 }
             }
             
-            statements[totalStatements] = luckyLine;
+            statements[totalStatements] = wrappedStatement;
             totalStatements++;
         }
     }

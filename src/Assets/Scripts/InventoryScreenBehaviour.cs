@@ -108,12 +108,12 @@ public class InventoryScreenBehaviour : MonoBehaviour {
   
   void OnGUI(){
 
-    bool fckXsetPress = MenuInputManager.selectPressed;
+    bool selectPressed = MenuInputManager.selectPressed;
     Inventory.currentButton = currentButton;
     QuestLog.currentButton = currentButton;
    
-    Inventory.selectPressed = fckXsetPress;
-    QuestLog.selectPressed = fckXsetPress;
+    Inventory.selectPressed = selectPressed;
+    QuestLog.selectPressed = selectPressed;
    
     if(this.backgroundTexture != null){
       GUI.DrawTexture(ScreenFitter.getInstance().RPGBGRect,backgroundTexture, ScaleMode.ScaleToFit, true, 0f);
@@ -136,7 +136,7 @@ public class InventoryScreenBehaviour : MonoBehaviour {
     GUI.Label(ScreenFitter.getInstance().questTitleButtonRect,"Quests", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM]);
 	  GUI.Label(ScreenFitter.getInstance().inventoryTitleButtonRect,"Inventory", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM]);
       
-    if( GUI.Button(ScreenFitter.getInstance().questTitleButtonRect, string.Empty, GUIStyle.none ) || ( currentButton == 0 && fckXsetPress )){
+    if( GUI.Button(ScreenFitter.getInstance().questTitleButtonRect, string.Empty, GUIStyle.none ) || ( currentButton == 0 && selectPressed )){
       showingQuests = true;
       buttons[ 0 ].highlighted = true;
       buttons[ 0 ].deHighlighted = false;
@@ -144,7 +144,7 @@ public class InventoryScreenBehaviour : MonoBehaviour {
       buttons[ 1 ].deHighlighted = true;
     }
       
-    if( GUI.Button(ScreenFitter.getInstance().inventoryTitleButtonRect, string.Empty, GUIStyle.none ) || ( currentButton == 1 && fckXsetPress )){
+    if( GUI.Button(ScreenFitter.getInstance().inventoryTitleButtonRect, string.Empty, GUIStyle.none ) || ( currentButton == 1 && selectPressed )){
       showingQuests = false;
       buttons[ 0 ].highlighted = false;
       buttons[ 0 ].deHighlighted = true;
@@ -157,7 +157,7 @@ public class InventoryScreenBehaviour : MonoBehaviour {
     GUI.DrawTexture( GUIHelper.InnerTabRectFromOuter( ScreenFitter.getInstance().inventoryDoneButtonRect), buttons[ 7 ].GetCurrentTexture( currentButton) , ScaleMode.StretchToFill);
     GUI.Label(ScreenFitter.getInstance().inventoryDoneButtonRect,"Done", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM]);
     
-    if( GUI.Button(ScreenFitter.getInstance().inventoryDoneButtonRect, string.Empty, GUIStyle.none ) || (( currentButton == 7 && fckXsetPress) || MenuInputManager.backPressed) ){
+    if( GUI.Button(ScreenFitter.getInstance().inventoryDoneButtonRect, string.Empty, GUIStyle.none ) || (( currentButton == 7 && selectPressed) || MenuInputManager.backPressed) ){
       parent.LeaveInventory();
     }
 		

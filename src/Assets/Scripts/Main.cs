@@ -112,8 +112,8 @@ public class Main : MonoBehaviour {
 	bool interLevelMessageVisible;
 	public bool interLevelMessageFinished;
 	
-	float bDExpTriggerTime=2500000.0f;
-	float bDExpTimer;
+	float bossDeathExplosionInterval=2500000.0f;
+	float bossDeathExplosionTimer;
 	
 	EnemyShip lastShipHit;
 
@@ -1496,7 +1496,7 @@ public class Main : MonoBehaviour {
 					if(enemyShips[i].getBossStatus() && !enemyShips[i].bossDying) {
 						debugPrint("Starting boss death");
 						enemyShips[i].startBossDying();
-						bDExpTimer=0;
+						bossDeathExplosionTimer=0;
 						explosionManager.createExplosion(enemyShips[i].getUnityX()+(-3.0f + (float)random.NextDouble() * 6.0f), enemyShips[i].getUnityY()+(-2.0f + (float)random.NextDouble() * 4.0f));
 						print("Enemy dies, num bullets in list is " + enemyShips[i].totalBullets);
 						for(j=0; j<enemyShips[i].totalBullets; j++) {
@@ -1507,9 +1507,9 @@ public class Main : MonoBehaviour {
 						}
 					} else if(enemyShips[i].getBossStatus() && enemyShips[i].bossDying) {
 						enemyShips[i].updateBossDeath(timeElapsed);
-						bDExpTimer+=timeElapsed;
-						if(bDExpTimer > bDExpTriggerTime) {
-							bDExpTimer = 0;
+						bossDeathExplosionTimer+=timeElapsed;
+						if(bossDeathExplosionTimer > bossDeathExplosionInterval) {
+							bossDeathExplosionTimer = 0;
 							explosionManager.createExplosion(enemyShips[i].getUnityX()+(-3.0f + (float)random.NextDouble() * 6.0f), enemyShips[i].getUnityY()+(-2.0f + (float)random.NextDouble() * 4.0f));
 						}
 						if(enemyShips[i].bossDeathFinished) {
@@ -1969,26 +1969,26 @@ public class Main : MonoBehaviour {
 		colors[1] = Color.white;
 		colors[2] = Color.white;
 		
-		Texture2D guiTexture = new Texture2D(1, 1);
-		guiTexture.SetPixel(0, 0, new Color(0.8f, 0.8f, 0.8f));
-		guiTexture.Apply();
-		Texture2D guiTexture2 = new Texture2D(1, 1);
-		guiTexture2.SetPixel(0, 0, Color.black);
-		guiTexture2.Apply();
-		Texture2D guiTexture3 = new Texture2D(1, 1);
-		guiTexture3.SetPixel(0, 0, Color.yellow);
-		guiTexture3.Apply();
-		Texture2D guiTexture4 = new Texture2D(1, 1);
-		guiTexture4.SetPixel(0, 0, Color.red);
-		guiTexture4.Apply();
+		Texture2D greyPixel = new Texture2D(1, 1);
+		greyPixel.SetPixel(0, 0, new Color(0.8f, 0.8f, 0.8f));
+		greyPixel.Apply();
+		Texture2D blackPixel = new Texture2D(1, 1);
+		blackPixel.SetPixel(0, 0, Color.black);
+		blackPixel.Apply();
+		Texture2D yellowPixel = new Texture2D(1, 1);
+		yellowPixel.SetPixel(0, 0, Color.yellow);
+		yellowPixel.Apply();
+		Texture2D redPixel = new Texture2D(1, 1);
+		redPixel.SetPixel(0, 0, Color.red);
+		redPixel.Apply();
 		greyBoxStyle = new GUIStyle();
-		greyBoxStyle.normal.background = guiTexture;
+		greyBoxStyle.normal.background = greyPixel;
 		blackBoxStyle = new GUIStyle();
-		blackBoxStyle.normal.background = guiTexture2;
+		blackBoxStyle.normal.background = blackPixel;
 		yellowBoxStyle = new GUIStyle();
-		yellowBoxStyle.normal.background = guiTexture3;
+		yellowBoxStyle.normal.background = yellowPixel;
 		redBoxStyle = new GUIStyle();
-		redBoxStyle.normal.background = guiTexture4;
+		redBoxStyle.normal.background = redPixel;
 		
 		enemyHitClipPlayer = Instantiate(Resources.Load("DummySFXEnemyHit")) as GameObject;
 		enemyBulletClip = Instantiate(Resources.Load("enemy_laser")) as AudioClip;
