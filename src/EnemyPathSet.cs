@@ -180,7 +180,7 @@ public class EnemyPathSet
 			ship.x = paths[0].startX;
 			ship.y = paths[0].startY;
 			
-			if(ship.type == 0 && ScoreKeeper.levelTheme == 2)
+			if(ship.type == 0 && ScoreKeeper.levelTheme == ScoreKeeper.SEA_THEME)
 			{
 				ship.gameObject.transform.position = new Vector3(ship.getUnityX(), ship.getUnityY()+0.2f, 0);
 			}
@@ -222,7 +222,7 @@ public class EnemyPathSet
 			{
 			}
 			
-			if(ship.type == 0 && ScoreKeeper.levelTheme == 2)
+			if(ship.type == 0 && ScoreKeeper.levelTheme == ScoreKeeper.SEA_THEME)
 			{
 				ship.gameObject.transform.position = new Vector3(ship.getUnityX(), ship.getUnityY()+0.2f, 0);
 			}

@@ -281,7 +281,7 @@ public class EnemyShip : BaseShip
 			resetToOriginalColors();	
 		}
 		
-		if(type == 4 && ScoreKeeper.levelTheme == 1)
+		if(type == 4 && ScoreKeeper.levelTheme == ScoreKeeper.CITY_THEME)
 		{
 			gameObject.transform.Rotate(0f,timeElapsed*0.000005f,0f);
 		}

@@ -586,7 +586,7 @@ public class Main : MonoBehaviour {
 			
 			Rect okRect = new Rect(0, 0, 0, 0);
 			
-			if(ScoreKeeper.levelFinishedState == 1) {
+			if(ScoreKeeper.levelFinishedState == ScoreKeeper.LEVEL_COMPLETED) {
 				if(showingShareOptions) {
 					switch(shareStatus) {
 						case ShareStatus.showingOptions:
@@ -635,15 +635,15 @@ public class Main : MonoBehaviour {
 					}
 				} else {
 					switch(ScoreKeeper.levelTheme) {
-						case 3:
+						case ScoreKeeper.FOREST_THEME:
 							currentFBShareString = "I just completed Forest Zone ";
 							currentTwitterShareString = "I just completed Forest Zone ";
 							break;
-						case 1:
+						case ScoreKeeper.CITY_THEME:
 							currentFBShareString = "I just completed City Zone ";
 							currentTwitterShareString = "I just completed City Zone ";
 							break;
-						case 2:
+						case ScoreKeeper.SEA_THEME:
 							currentFBShareString = "I just completed Ocean Zone ";
 							currentTwitterShareString = "I just completed Ocean Zone ";
 							break;
@@ -772,7 +772,7 @@ public class Main : MonoBehaviour {
 					startedFinalFadeOut = true;
 					ShopSettings.getInstance().playerMoney += ScoreKeeper.moneyEarnedThisGame;
 					ScoreKeeper.moneyEarnedThisGame = 0;
-					if(ScoreKeeper.levelFinishedState == 1) {
+					if(ScoreKeeper.levelFinishedState == ScoreKeeper.LEVEL_COMPLETED) {
 						Inventory.AddPendingItemsToTotal();
 					}
 					Inventory.ClearPendingItems();
@@ -822,19 +822,19 @@ public class Main : MonoBehaviour {
 			buildings[i] = new Building();
 			int buildingChoice = random.Next(5);
 			switch(ScoreKeeper.levelTheme) {
-				case 1:
+				case ScoreKeeper.CITY_THEME:
 					buildings[i].gameObject = Instantiate(Resources.Load("Building" + buildingChoice)) as GameObject;
 					break;
-				case 2:
+				case ScoreKeeper.SEA_THEME:
 					buildings[i].gameObject = Instantiate(Resources.Load("sea_level_buildings/OilRig0")) as GameObject;
 					break;
-				case 4:
+				case ScoreKeeper.TUNDRA_THEME:
 					buildings[i].gameObject = Instantiate(Resources.Load("tundra_level_buildings/Glacier0")) as GameObject;
 					break;
-				case 0:
+				case ScoreKeeper.DESERT_THEME:
 					buildings[i].gameObject = Instantiate(Resources.Load("desert_level_buildings/Pyramid0")) as GameObject;
 					break;
-				case 3:
+				case ScoreKeeper.FOREST_THEME:
 					buildings[i].gameObject = Instantiate(Resources.Load("ForestSky")) as GameObject;
 					break;
 				default:
@@ -935,7 +935,7 @@ public class Main : MonoBehaviour {
 			} else {
 				string assetPath = string.Empty;
 				switch(ScoreKeeper.levelTheme) {
-					case 1:
+					case ScoreKeeper.CITY_THEME:
 						assetPath = "city_level_ships/";
 						//City
 						switch(type) {
@@ -959,7 +959,7 @@ public class Main : MonoBehaviour {
 								break;
 						}
 						break;
-					case 2:
+					case ScoreKeeper.SEA_THEME:
 						assetPath = "sea_level_ships/";
 						//Sea
 						switch(type) {
@@ -983,17 +983,17 @@ public class Main : MonoBehaviour {
 								break;
 						}
 						break;
-					case 4:
+					case ScoreKeeper.TUNDRA_THEME:
 						assetPath = "tundra_level_ships/";
 						//Tundra
 						enemyShipGFX[type,enemyShipGFXCounts[type]] = Instantiate(Resources.Load("Enemy Ship Prefab")) as GameObject;
 						break;
-					case 0:
+					case ScoreKeeper.DESERT_THEME:
 						assetPath = "desert_level_ships/";
 						//Desert
 						enemyShipGFX[type,enemyShipGFXCounts[type]] = Instantiate(Resources.Load("Enemy Ship Prefab")) as GameObject;
 						break;
-					case 3:
+					case ScoreKeeper.FOREST_THEME:
 						assetPath = "forest_level_ships/";
 						switch(type) {
 							case 0:
@@ -1192,7 +1192,7 @@ public class Main : MonoBehaviour {
 				gameOverTimer = gameOverTimer - timeElapsed;
 				if(gameOverTimer <= 0 && !startedGameOverFadeOut) {
 					startedGameOverFadeOut = true;
-					if(ScoreKeeper.levelFinishedState == 1) {
+					if(ScoreKeeper.levelFinishedState == ScoreKeeper.LEVEL_COMPLETED) {
 						levelCompletePlayer.audio.Play();
 					} else {
 						levelFailedPlayer.audio.Play();
@@ -1285,7 +1285,7 @@ public class Main : MonoBehaviour {
 					bool selected = MenuInputManager.selectPressed;
 					noUse = selected;
 					gameOverTimer = GAME_OVER_TIME;
-					ScoreKeeper.levelFinishedState = 2;
+					ScoreKeeper.levelFinishedState = ScoreKeeper.LEVEL_FAILED;
 					go.SetActiveRecursively(false);
 					explosionManager.createExplosion(playerShip.getUnityX(), playerShip.getUnityY());
 				}
@@ -1459,7 +1459,7 @@ public class Main : MonoBehaviour {
 						bool selected = MenuInputManager.selectPressed;
 						noUse = selected;
 						gameOverTimer = GAME_OVER_TIME;
-						ScoreKeeper.levelFinishedState = 2;
+						ScoreKeeper.levelFinishedState = ScoreKeeper.LEVEL_FAILED;
 						go.SetActiveRecursively(false);
 						explosionManager.createExplosion(playerShip.getUnityX(), playerShip.getUnityY());
 					}
@@ -1538,20 +1538,20 @@ public class Main : MonoBehaviour {
 							bool selected = MenuInputManager.selectPressed;
 							noUse = selected;
 							gameOverTimer = GAME_OVER_TIME;
-							ScoreKeeper.levelFinishedState = 1;
+							ScoreKeeper.levelFinishedState = ScoreKeeper.LEVEL_COMPLETED;
 							if(ScoreKeeper.difficultyLevel<4 && ScoreKeeper.missionLocked[ScoreKeeper.levelTheme, ScoreKeeper.difficultyLevel+1]) {
 								unlockedLevelNumber = ScoreKeeper.difficultyLevel+1;
 								ScoreKeeper.missionLocked[ScoreKeeper.levelTheme, unlockedLevelNumber] = false;
 							}
 							if(ScoreKeeper.difficultyLevel == 0 && !PlatformSettings.FOR_OUYA) {
 								switch(ScoreKeeper.levelTheme) {
-									case 3:
+									case ScoreKeeper.FOREST_THEME:
 										if(ScoreKeeper.areaLocked[1]) {
 											ScoreKeeper.areaLocked[1] = false;
 											unlockedAreaNumber = 1;
 										}
 										break;
-									case 1:
+									case ScoreKeeper.CITY_THEME:
 										if(ScoreKeeper.areaLocked[2]) {
 											//unlock ocean and desert and tundra...!
 											ScoreKeeper.areaLocked[2] = false;
@@ -1928,19 +1928,19 @@ public class Main : MonoBehaviour {
 		playerShip.resetElementRecords();
 
 		switch(ScoreKeeper.levelTheme) {
-			case 3:
+			case ScoreKeeper.FOREST_THEME:
 				waveManager = new WaveManagerForest();
 				break;
-			case 1:
+			case ScoreKeeper.CITY_THEME:
 				waveManager = new WaveManagerCity();
 				break;
-			case 2:
+			case ScoreKeeper.SEA_THEME:
 				waveManager = new WaveManagerOcean();
 				break;
-			case 4:
+			case ScoreKeeper.TUNDRA_THEME:
 				waveManager = new WaveManagerTundra();
 				break;
-			case 0:
+			case ScoreKeeper.DESERT_THEME:
 				waveManager = new WaveManagerDesert();
 				break;
 			default:
@@ -2008,13 +2008,13 @@ public class Main : MonoBehaviour {
 		levelCompletePlayer = Instantiate(Resources.Load("LevelCompletePlayer")) as GameObject;
 		levelFailedPlayer = Instantiate(Resources.Load("LevelFailedPlayer")) as GameObject;
 		switch(ScoreKeeper.levelTheme) {
-			case 3:
+			case ScoreKeeper.FOREST_THEME:
 				mainThemePlayer = Instantiate(Resources.Load("ForestThemePlayer")) as GameObject;
 				break;
-			case 1:
+			case ScoreKeeper.CITY_THEME:
 				mainThemePlayer = Instantiate(Resources.Load("CityThemePlayer")) as GameObject;
 				break;
-			case 2:
+			case ScoreKeeper.SEA_THEME:
 				mainThemePlayer = Instantiate(Resources.Load("OceanThemePlayer")) as GameObject;
 				break;
 			default:
@@ -2037,7 +2037,7 @@ public class Main : MonoBehaviour {
 		
 		string filename = string.Empty;
 		switch(ScoreKeeper.levelTheme) {
-			case 1:
+			case ScoreKeeper.CITY_THEME:
 				filename = "CityGround";
 				MAX_BUILDINGS=18;
 				BUILDING_BLOCK_SIZE=6.0f;
@@ -2051,7 +2051,7 @@ public class Main : MonoBehaviour {
 				BUILDING_GRID_WIDTH=3;
 				BUILDING_GRID_HEIGHT=6;
 				break;
-			case 2:
+			case ScoreKeeper.SEA_THEME:
 				filename = "SeaGround";
 				MAX_BUILDINGS=1;
 				BUILDING_BLOCK_SIZE=6.0f;
@@ -2065,7 +2065,7 @@ public class Main : MonoBehaviour {
 				BUILDING_GRID_WIDTH=3;
 				BUILDING_GRID_HEIGHT=6;
 				break;
-			case 4:
+			case ScoreKeeper.TUNDRA_THEME:
 				filename = "TundraGround";
 				MAX_BUILDINGS=5;
 				BUILDING_BLOCK_SIZE=6.0f;
@@ -2079,7 +2079,7 @@ public class Main : MonoBehaviour {
 				BUILDING_GRID_WIDTH=3;
 				BUILDING_GRID_HEIGHT=6;
 				break;
-			case 0:
+			case ScoreKeeper.DESERT_THEME:
 				filename = "DesertGround";
 				MAX_BUILDINGS=1;
 				BUILDING_BLOCK_SIZE=6.0f;
@@ -2093,7 +2093,7 @@ public class Main : MonoBehaviour {
 				BUILDING_GRID_WIDTH=3;
 				BUILDING_GRID_HEIGHT=6;
 				break;
-			case 3:
+			case ScoreKeeper.FOREST_THEME:
 				filename = "ForestGround";
 				MAX_BUILDINGS=5;
 				BUILDING_BLOCK_SIZE=6.0f;

@@ -1027,7 +1027,7 @@ public class RPGSceneManager : MonoBehaviour
 				{
 					PlatformSettings.showingAd = false;
 				}
-				ScoreKeeper.levelFinishedState = 0;
+				ScoreKeeper.levelFinishedState = ScoreKeeper.NOT_DONE_LEVEL;
 				ScoreKeeper.startingHealth = ShopSettings.getInstance().startingHealth;
 				this.Save();
 				this.fadeManager.fadeOut(0.5f, "test scene");
@@ -1119,7 +1119,7 @@ public class RPGSceneManager : MonoBehaviour
 	{
 		if (this.buttonTransitionState == NOT_TRANSITIONING)
 		{
-			ScoreKeeper.levelFinishedState = 0;
+			ScoreKeeper.levelFinishedState = ScoreKeeper.NOT_DONE_LEVEL;
 			this.buttonActionCode = this.scenes[this.currentScene].getCurrentButtonSet().buttons[buttonIndex].actionCode;
 			this.buttonActionArg = this.scenes[this.currentScene].getCurrentButtonSet().buttons[buttonIndex].actionArg;
 			this.buttonTransitionState = TRANSITIONING_OUT;

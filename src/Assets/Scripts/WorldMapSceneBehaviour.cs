@@ -174,7 +174,7 @@ public class WorldMapSceneBehaviour : MonoBehaviour
 				
                 clickSoundPlayer.audio.Play();
 				
-                ScoreKeeper.levelTheme = 3;
+                ScoreKeeper.levelTheme = ScoreKeeper.FOREST_THEME;
 				
                 fadeManager.fadeOut( 0.5f, "rpg scene" );
             }
@@ -212,7 +212,7 @@ public class WorldMapSceneBehaviour : MonoBehaviour
 					
 	                clickSoundPlayer.audio.Play();
 					
-	                ScoreKeeper.levelTheme = 1;
+	                ScoreKeeper.levelTheme = ScoreKeeper.CITY_THEME;
 					
 	                fadeManager.fadeOut( 0.5f, "rpg scene" );
 	            }
@@ -246,7 +246,7 @@ public class WorldMapSceneBehaviour : MonoBehaviour
 					
 	                clickSoundPlayer.audio.Play();
 					
-	                ScoreKeeper.levelTheme = 2;
+	                ScoreKeeper.levelTheme = ScoreKeeper.SEA_THEME;
 	                fadeManager.fadeOut( 0.5f, "rpg scene" );
 	            }
 	        }
