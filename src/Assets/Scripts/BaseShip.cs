@@ -143,17 +143,17 @@ public class BaseShip {
     }
     
     public virtual void updateHashes(){
-        bottomLeftHash =  (int)Math.Floor((double)((x + hitBoxX) * hashConversionFactor)) + 
-                         ((int)Math.Floor((double)((y + hitBoxY) * hashConversionFactor)) * gridWidth);
+        bottomLeftHash =  (int)Math.Floor((x + hitBoxX) * hashConversionFactor) + 
+                         ((int)Math.Floor((y + hitBoxY) * hashConversionFactor) * gridWidth);
         
-        bottomRightHash = (int)Math.Floor((double)((x + hitBoxX + hitBoxWidth) * hashConversionFactor)) + 
-                         ((int)Math.Floor((double)((y + hitBoxY) * hashConversionFactor)) * gridWidth);
+        bottomRightHash = (int)Math.Floor((x + hitBoxX + hitBoxWidth) * hashConversionFactor) + 
+                         ((int)Math.Floor((y + hitBoxY) * hashConversionFactor) * gridWidth);
         
-        topLeftHash =     (int)Math.Floor((double)((x + hitBoxX) * hashConversionFactor)) + 
-                         ((int)Math.Floor((double)((y + hitBoxY + hitBoxHeight) * hashConversionFactor) ) * gridWidth);
+        topLeftHash =     (int)Math.Floor((x + hitBoxX) * hashConversionFactor) + 
+                         ((int)Math.Floor((y + hitBoxY + hitBoxHeight) * hashConversionFactor) * gridWidth);
         
-        topRightHash =    (int)Math.Floor((double)((x + hitBoxX + hitBoxWidth) * hashConversionFactor)) + 
-                         ((int)Math.Floor((double)((y + hitBoxY + hitBoxHeight) * hashConversionFactor) ) * gridWidth);
+        topRightHash =    (int)Math.Floor((x + hitBoxX + hitBoxWidth) * hashConversionFactor) + 
+                         ((int)Math.Floor((y + hitBoxY + hitBoxHeight) * hashConversionFactor) * gridWidth);
         
         if (bottomLeftHash < 0) bottomLeftHash = 0;
         if (bottomLeftHash >= MAX_HASH_BUCKETS) bottomLeftHash = MAX_HASH_BUCKETS - 1;

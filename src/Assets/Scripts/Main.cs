@@ -470,7 +470,7 @@ public class Main : MonoBehaviour {
 		for(int i=0; i<totalEnemyShips; i++) {
 			if(enemyShips[i].alive) {
 				if(enemyShips[i].health < enemyShips[i].maxHealth) {
-					float hBarY = ((float)(Screen.height/10-6) * ((float)enemyShips[i].health/enemyShips[i].maxHealth));
+					float hBarY = ((Screen.height/10-6) * ((float)enemyShips[i].health/enemyShips[i].maxHealth));
 					float fullHBarY=Screen.height/10-6;
 					if(hBarY<0) {
 						hBarY = 0;
@@ -483,15 +483,15 @@ public class Main : MonoBehaviour {
 		}
 		
 		if(warningVisible) {
-			GUI.Label(new Rect(0.0f, 0.0f, (float)Screen.width, (float)Screen.height), "WARNING!", GlobalStyles.getInstance().redStyles[GlobalStyles.MEDIUM_LARGE]);
+			GUI.Label(new Rect(0.0f, 0.0f, Screen.width, Screen.height), "WARNING!", GlobalStyles.getInstance().redStyles[GlobalStyles.MEDIUM_LARGE]);
 		}
 		
 		if(interLevelMessageVisible) {
-			GUI.Label(new Rect(0.0f, 0.0f, (float)Screen.width, (float)Screen.height), "STAGE " + (masterDifficulty+1).ToString() + " COMPLETE!", GlobalStyles.getInstance().redStyles[GlobalStyles.MEDIUM_LARGE]);
+			GUI.Label(new Rect(0.0f, 0.0f, Screen.width, Screen.height), "STAGE " + (masterDifficulty+1).ToString() + " COMPLETE!", GlobalStyles.getInstance().redStyles[GlobalStyles.MEDIUM_LARGE]);
 		}
 		
 		//BASE GUI
-		float playerShipHealthPercentage = (float)playerShip.health / (float)ScoreKeeper.startingHealth;
+		float playerShipHealthPercentage = (float)playerShip.health / ScoreKeeper.startingHealth;
 		if(playerShipHealthPercentage < 0) {
 			playerShipHealthPercentage = 0.0f;
 		}

@@ -239,7 +239,7 @@ public class Inventory
 
     static int totalPages
     {
-        get { return (int)Math.Ceiling((double)items.Count / (double)itemsPerPage); }
+        get { return (int)Math.Ceiling((double)items.Count / itemsPerPage); }
     }
 
     static void OnPreviousPageClick()
