@@ -16,14 +16,8 @@ public class WaveBasic : Wave
 		EnemyPath mover;
 		EnemyPathSet set;
 		
-		float spacer = 0f;
 		
-		
-		int buzzes = 1;
-		int ranX;
-		int bugLump = 1;
-		
-		float fgSp = 10f;
+		int randomColumn;
 		
 		
 		int i = 0;
@@ -32,9 +26,9 @@ public class WaveBasic : Wave
 		for(i = 0;i < howManyShips; i++)
 		{
 			
-			ranX = random.Next(7) + 1;
+			randomColumn = random.Next(7) + 1;
 			mover = new EnemyPath();
-				mover.init(50 * ranX,350f,50 * ranX,-50f,6f,0.85f * i,EnemyPath.STRAIGHT,EnemyPath.X_AXIS);
+				mover.init(50 * randomColumn,350f,50 * randomColumn,-50f,6f,0.85f * i,EnemyPath.STRAIGHT,EnemyPath.X_AXIS);
 				if(subDifficulty >= 1)
 				{
 					mover.addStraightShots(3, 0f);

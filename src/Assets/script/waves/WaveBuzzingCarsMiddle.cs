@@ -17,14 +17,8 @@ public class WaveBuzzingCarsMiddle : Wave
 		EnemyPath mover;
 		EnemyPathSet set;
 		
-		float spacer = 0f;
 		
-		
-		int buzzes = 1;
-		int ranX;
-		int bugLump = 1;
-		
-		float fgSp = 150f;
+		float pathSpeed = 150f;
 		
 		
 		set = new EnemyPathSet();
@@ -33,10 +27,10 @@ public class WaveBuzzingCarsMiddle : Wave
 			set.ship.bulletTimerType = EnemyShip.CUSTOM;
 			
 		mover = new EnemyPath();
-			mover.init(50f,350f,50f,150f,fgSp,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
+			mover.init(50f,350f,50f,150f,pathSpeed,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 		mover = new EnemyPath();
-			mover.init(50f,150f,350f,150f,fgSp,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
+			mover.init(50f,150f,350f,150f,pathSpeed,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 			switch(subDifficulty)
 				{
@@ -59,7 +53,7 @@ public class WaveBuzzingCarsMiddle : Wave
 				}
 			
 		mover = new EnemyPath();
-			mover.init(350f,150f,50f,150f,fgSp,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
+			mover.init(350f,150f,50f,150f,pathSpeed,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 			switch(subDifficulty)
 				{
@@ -90,10 +84,10 @@ public class WaveBuzzingCarsMiddle : Wave
 			set.ship.bulletTimerType = EnemyShip.CUSTOM;
 			
 		mover = new EnemyPath();
-			mover.init(350f,350f,350f,220f,fgSp,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
+			mover.init(350f,350f,350f,220f,pathSpeed,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 		mover = new EnemyPath();
-			mover.init(350f,220f,50f,220f,fgSp,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
+			mover.init(350f,220f,50f,220f,pathSpeed,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 			switch(subDifficulty)
 				{
@@ -116,7 +110,7 @@ public class WaveBuzzingCarsMiddle : Wave
 				}
 			
 		mover = new EnemyPath();
-			mover.init(50f,220f,350f,220f,fgSp,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
+			mover.init(50f,220f,350f,220f,pathSpeed,0f,EnemyPath.STRAIGHT,EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 			switch(subDifficulty)
 				{

@@ -17,26 +17,21 @@ public class WaveCloseAndDrop : Wave
 		EnemyPath mover;
 		EnemyPathSet set;
 		
-		float spacer = 0f;
-		
 		
 		int buzzes = 1;
-		int ranX;
-		int bugLump = 1;
 		
-		bugLump = 4;
 		
-		float fgSp = 150f;
+		float pathSpeed = 150f;
 		
 		
 		set = new EnemyPathSet();
 		set.init(2);
 			set.ship.bulletTimerType = EnemyShip.CUSTOM;
 		mover = new EnemyPath();
-			mover.init(0f, 350f, 150f, 200f, fgSp, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
+			mover.init(0f, 350f, 150f, 200f, pathSpeed, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 		mover = new EnemyPath();
-			mover.init(150f, 200f, 150f, -50f, fgSp, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
+			mover.init(150f, 200f, 150f, -50f, pathSpeed, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 		pathSets[totalPathSets] = set;
 		totalPathSets ++;
@@ -45,10 +40,10 @@ public class WaveCloseAndDrop : Wave
 		set.init(2);
 			set.ship.bulletTimerType = EnemyShip.CUSTOM;
 		mover = new EnemyPath();
-			mover.init(400f, 350f, 250f, 200f, fgSp, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
+			mover.init(400f, 350f, 250f, 200f, pathSpeed, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 		mover = new EnemyPath();
-			mover.init(250f, 200f, 250f, -50f, fgSp, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
+			mover.init(250f, 200f, 250f, -50f, pathSpeed, 0.85f * buzzes, EnemyPath.STRAIGHT, EnemyPath.X_AXIS, true);
 			set.addPath(mover);
 		pathSets[totalPathSets] = set;
 		totalPathSets ++;

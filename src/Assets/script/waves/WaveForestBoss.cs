@@ -17,14 +17,7 @@ public class WaveForestBoss : Wave
 		EnemyPath mover;
 		EnemyPathSet set;
 		
-		float spacer = 0f;
 		
-		
-		int buzzes = 1;
-		int ranX;
-		int bugLump = 1;
-		
-		float fgSp = 10f;		
 		float off = -50f;
 		
 		
