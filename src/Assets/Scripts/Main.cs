@@ -621,12 +621,13 @@ public class Main : MonoBehaviour {
 								shareStatus = ShareStatus.showingOptions;
 							}
 							break;
+						case ShareStatus.shareFailed:
 						case ShareStatus.shareComplete:
 							GUI.DrawTexture(ScreenFitter.getInstance().cancelLikeButtonRect, gameOverBGBlack, ScaleMode.StretchToFill, true, 0.0f);
 							GUI.DrawTexture(GUIHelper.InnerTabRectFromOuter(ScreenFitter.getInstance().cancelLikeButtonRect), gameOverBGWhite, ScaleMode.StretchToFill, true, 0.0f);
 							GUI.DrawTexture(ScreenFitter.getInstance().likeOrFollowStatusRect, gameOverBGBlack, ScaleMode.StretchToFill, true, 0.0f);
 							GUI.DrawTexture(GUIHelper.InnerTabRectFromOuter(ScreenFitter.getInstance().likeOrFollowStatusRect), gameOverBGWhite, ScaleMode.StretchToFill, true, 0.0f);
-							GUI.Label(ScreenFitter.getInstance().likeOrFollowStatusRect, "Post Complete!", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM_LARGE]);
+							GUI.Label(ScreenFitter.getInstance().likeOrFollowStatusRect, shareStatus == ShareStatus.shareComplete ? "Post Complete!" : "Sorry, there was a problem.\nPlease try again later.", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM_LARGE]);
 							GUI.Label(ScreenFitter.getInstance().cancelLikeButtonRect, "OK", GlobalStyles.getInstance().normalStyles[GlobalStyles.MEDIUM_LARGE]);
 							if(GUI.Button(ScreenFitter.getInstance().cancelLikeButtonRect, string.Empty, GUIStyle.none)) {
 								shareStatus = ShareStatus.showingOptions;
@@ -802,7 +803,7 @@ public class Main : MonoBehaviour {
 	
 	public void OnPostComplete(bool postResult) {
 		if(shareStatus == ShareStatus.shareInProgress) {
-			shareStatus = ShareStatus.shareComplete;
+			shareStatus = postResult ? ShareStatus.shareComplete : ShareStatus.shareFailed;
 		}
 	}
 	

@@ -147,7 +147,7 @@ public class WaveRectSurround : Wave
 			workPathSet.addPath(workPath);
 	
 			workPath = new EnemyPath();
-			workPath.init(240.0f, 80.0f, 220.0f, -50.0f, 0.5f, 0.0f, EnemyPath.STRAIGHT, EnemyPath.X_AXIS);
+			workPath.init(240.0f, 80.0f, 240.0f, -50.0f, 0.5f, 0.0f, EnemyPath.STRAIGHT, EnemyPath.X_AXIS);
 			switch(ScoreKeeper.difficultyLevel)
 			{
 				case 0:

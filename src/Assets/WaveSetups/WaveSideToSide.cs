@@ -110,6 +110,7 @@ public class WaveSideToSide : Wave
 						break;
 					
 					case 2:
+					default:
 						workPath.addAimedBulletTriple(0.5f);
 						workPath.addAimedBulletTriple(0.65f);
 						workPath.addAimedBulletTriple(0.8f);
@@ -119,9 +120,6 @@ public class WaveSideToSide : Wave
 						workPath.addAimedBulletTriple(2.5f);
 						workPath.addAimedBulletTriple(2.65f);
 						workPath.addAimedBulletTriple(2.8f);
-						break;
-
-					default:
 						break;
 				}
 				

@@ -249,7 +249,7 @@ public class Wave
 				path.addStandardBulletTriple(0f);
 				pathSet.addPath(path);
 				path = new EnemyPath();
-				path.init(240, 80, 220, -50, 0.5f, 0, EnemyPath.STRAIGHT, EnemyPath.X_AXIS);
+				path.init(240, 80, 240, -50, 0.5f, 0, EnemyPath.STRAIGHT, EnemyPath.X_AXIS);
 				path.addStandardBulletTriple(0f);
 				pathSet.addPath(path);
 				pathSets[totalPathSets] = pathSet;
@@ -372,7 +372,6 @@ public class Wave
 					path.addAimedBulletTriple(2.8f);
 					pathSet.addPath(path);
 				}
-				pathSet.addPath(path);
 
 				pathSets[totalPathSets] = pathSet;
 				totalPathSets++;
