@@ -59,8 +59,8 @@ public class WorldMapTests : GameTest
 		Assert.Equal("WhiteTab", GUI.drawn[4].text); // Forest's inner tab
 		Key(KeyCode.DownArrow);
 		Assert.Equal("BlueTab", GUI.drawn[4].text);
-		Key(KeyCode.UpArrow); // the menu table leads up from Forest to Ocean
-		Assert.Equal("WhiteTab", GUI.drawn[4].text);
+		Key(KeyCode.UpArrow); // the menu table leads up from Forest to Ocean, which is locked
+		Assert.Equal("BlueTab", GUI.drawn[4].text);
 		Key(KeyCode.DownArrow);
 		Key(KeyCode.DownArrow);
 		Key(KeyCode.UpArrow);

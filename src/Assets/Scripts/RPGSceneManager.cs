@@ -616,7 +616,7 @@ public class RPGSceneManager : MonoBehaviour
 	{
 		if (this.shareStatus == ShareStatus.shareInProgress)
 		{
-			this.shareStatus = ShareStatus.shareComplete;
+			this.shareStatus = (postResult ? ShareStatus.shareComplete : ShareStatus.shareFailed);
 		}
 	}
 

@@ -72,6 +72,7 @@ public class WorldMapSceneBehaviour : MonoBehaviour
 		fadeManager = new SceneFadeManager();
 		
 		fadeManager.fadeIn( 0.5f );
+		lastTime = System.DateTime.Now.Ticks;
 	}
 	
 	void Update ()
@@ -91,6 +92,11 @@ public class WorldMapSceneBehaviour : MonoBehaviour
 		if( MenuInputManager.downPressed )
 		{
 			selectedButton = menuButtons[ selectedButton ].nextButtonOnDown;
+		}
+		
+		if( selectedButton > 1 && ScoreKeeper.areaLocked[ selectedButton - 1 ] )
+		{
+			selectedButton = 1; //locked areas are not drawn, so only forest can be selected
 		}
 		
 		if( PlatformSettings.FOR_OUYA )

@@ -41,6 +41,7 @@ public class SceneFadeManager {
 	public void fadeOut(float newFadeTime, string newNextScene = "") {
 		fadeTime = newFadeTime * (1000 * 10000); // secs to ticks
 		setVeilAlpha(0);
+		fadingIn = false;
 		fadingOut = true;
 		nextScene = newNextScene;
 		totalTimeElapsed = 0;

@@ -31,6 +31,7 @@ public class ImageBook
 			currentPage = 0;
 		}
 		
+		UnityEngine.Object.Destroy( currentPageTexture );
 		currentPageTexture = ( UnityEngine.Object.Instantiate( Resources.Load( pages[currentPage] ) ) as Texture2D );
 	}
 	
@@ -42,6 +43,7 @@ public class ImageBook
 			currentPage = pages.Length - 1;
 		}
 		
+		UnityEngine.Object.Destroy( currentPageTexture );
 		currentPageTexture = ( UnityEngine.Object.Instantiate( Resources.Load( pages[currentPage] ) ) as Texture2D );
 	}
 	

@@ -332,6 +332,8 @@ public class Inventory
                     items[i].quantity -= count;
                     if (items[i].quantity == 0)
                         items.Remove(items[i]);
+                    if (currentPage >= totalPages) //the last page may have gone
+                        currentPage = Math.Max(0, totalPages - 1);
                     return true;
                 }
                 else
